@@ -92,6 +92,8 @@ namespace Telrofen
 		{
 			if(Cmd == null)
 				throw new ArgumentNullException("Cmd");
+			if(!_port.IsOpen)
+				return;
 			try
 			{
 				_port.Write(Cmd, 0, Cmd.Length);
@@ -141,6 +143,10 @@ namespace Telrofen
 		{
 			Color errColor = Color.Red;
 			Color okColor = Color.Black;
+			
+			// Mono never raises DataReceived: hand it the unread bytes here.
+			if(Type.GetType("Mono.Runtime") != null && _port.IsOpen && _port.BytesToRead >= 5)
+				port_DataReceived(_port, null);
 			
 			if(!_port.IsOpen)
 			{
@@ -622,20 +628,32 @@ namespace Telrofen
 		private void PSSignalBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			RebuildMeasHeader();
+			if(ConnectBtn.Text == "Отключить")
+				SetDriverElectricUnit();
 		}
 		
 		
+		
+		private string ReportTitle()
+		{
+			string s = "ПРОТОКОЛ";
+			if(checkBoxPoverka.Checked)s = "ПРОТОКОЛ ПОВЕРКИ";
+			if(checkBoxCalibrovka.Checked)s = "ПРОТОКОЛ КАЛИБРОВКИ";
+			return s;
+		}
+		
+		// The report generator (MakeReportBtn_Click) writes the PDF under this name. The checkbox
+		// checked later wins when both are set.
+		private string ReportPath()
+		{
+			return _workPath + "\\" + ReportTitle()  + " № " + ProtNumBox.Text + " от " + RepDatePicker.Text +  ".pdf";
+		}
 		
 		void OpenReportBtn_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				string s = "ПРОТОКОЛ";
-				if(checkBoxPoverka.Checked)s = "ПРОТОКОЛ ПОВЕРКИ";
-				if(checkBoxCalibrovka.Checked)s = "ПРОТОКОЛ КАЛИБРОВКИ";
-				// The file name must match the one the report generator writes. The checkbox
-				// checked later wins when both are set.
-				System.Diagnostics.Process.Start(_workPath + "\\" + s  + " № " + ProtNumBox.Text + " от " + RepDatePicker.Text +  ".pdf");
+				System.Diagnostics.Process.Start(ReportPath());
 			}catch(Exception)
 			{
 				MessageBox.Show("Отчет еще не сформирован!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -270,9 +270,11 @@ namespace Telrofen
                 }
                 // The DLL is loaded, then connected on the chosen port, then initialised, and only
                 // then does the timer start polling it.
+                _port.Close(); // the driver opens the same port
                 EtalonDevice.OpenDLL(Application.StartupPath.ToString() + @"\Drivers\" + filename);
                 EtalonDevice.ConnectToDevice(PortList.Text);
                 EtalonDevice.InitDevice();
+                SetDriverElectricUnit();
                 driver_timer.Enabled = true;
                 ConnectBtn.Text = "Отключить";
             }
@@ -283,6 +285,24 @@ namespace Telrofen
                 EtalonDevice.DisconnectDevice();
                 ConnectBtn.Text = "Подключить";
                 driver_timer.Enabled = false;
+                OpenPort();
+            }
+        }
+
+        /// <summary>
+        /// Hands the verified instrument's signal type to a driver that measures a signal, with the
+        /// modes MainTimer_Tick asks of the calibrator: 0 and 8 mA, 9 V, 3 and 4 a switch.
+        /// </summary>
+        private void SetDriverElectricUnit()
+        {
+            if (EtalonDevice.GetMeasureElectricChannels() == 0) return;
+            switch (_outSignalType[PSSignalBox.SelectedIndex, 2])
+            {
+                case 0:
+                case 8: EtalonDevice.SetElectricUnit("mA"); break;
+                case 9: EtalonDevice.SetElectricUnit("V"); break;
+                case 3:
+                case 4: EtalonDevice.SetElectricUnit("SW"); break;
             }
         }
         // ========== КНОПКА ПОЛУЧЕНИЕ ТЕКУЩЕЙ ВЕЛИЧИНЫ =========
@@ -391,6 +411,7 @@ namespace Telrofen
         {
             // The timer is stopped while the port buffers and _respList are cleared, so leftover
             // bytes are not parsed into the file list. Model index 2 gets its own file command.
+            if (!_port.IsOpen) return;
             MainTimer.Stop();
             _port.DiscardInBuffer();
             _port.DiscardOutBuffer();
@@ -420,16 +441,21 @@ namespace Telrofen
 
         private void OrgDelBtn_Click(object sender, EventArgs e)
         {
+            DeleteSelectedRows(OrgGrid);
+        }
+
+        private static void DeleteSelectedRows(DataGridView grid)
+        {
             // Row indexes are collected once each, sorted, and removed from the highest down, so a
             // removal never shifts a row still waiting to be removed. For example, rows 1 and 3
             // are removed as 3, then 1.
             var rows = new List<int>();
-            foreach (DataGridViewCell c in OrgGrid.SelectedCells)
+            foreach (DataGridViewCell c in grid.SelectedCells)
                 if (!rows.Contains(c.RowIndex))
                     rows.Add(c.RowIndex);
             rows.Sort();
             for (int i = rows.Count - 1; i >= 0; i--)
-                OrgGrid.Rows.RemoveAt(rows[i]);
+                grid.Rows.RemoveAt(rows[i]);
         }
 
         /// <summary>
@@ -540,9 +566,11 @@ namespace Telrofen
                 switch (EtalonDevice.GetElectricUnit())
                 {
                     case "I":
+                    case "mA":
                         _sigRealUnit = 8;
                         break;
                     case "U":
+                    case "V":
                         _sigRealUnit = 9;
                         break;
                     case "SW":
