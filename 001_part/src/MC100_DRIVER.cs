@@ -136,6 +136,7 @@ public class MC100_DRIVER
     //действия по считыванию задания давления
     public double GetPressure_Method()
     {
+        if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
         // Unit reads take priority over unit changes: while stack[0] is 1, each poll re-queries
         // the unit instead of sending a pending UNITS change or asking for a reading, so the
         // returned value is the last stored pressure_string.

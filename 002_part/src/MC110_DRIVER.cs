@@ -137,6 +137,7 @@ public class MC110_DRIVER
     }
     public double GetPressure_Method()
     {
+        if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
         // While an electric mode change is pending, pressure polling sends nothing, so
         // GetElectric_Method gets the next free send slot.
         if (stack[0] == 1) //ждем команду

@@ -211,6 +211,7 @@ public class BELNOREX
 
     public double GetPressure_Method()
     {
+        if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
         // The order of steps is: repeat the handshake until its reply clears stack[0], then send a
         // pending unit change once, then poll for readings. Each call sends at most one command
         // and returns the last parsed value.

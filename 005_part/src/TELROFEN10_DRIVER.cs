@@ -27,6 +27,7 @@ public class TELROFEN10_DRIVER
             {
                 PORT.BaudRate = boudrate;
                 PORT.PortName = PortName;
+                PORT.Encoding = System.Text.Encoding.GetEncoding(28591); // bytes 0-255 one-to-one, so '\xAA' goes out as 0xAA
                 PORT.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
                 try
                 {
@@ -205,6 +206,7 @@ public class TELROFEN10_DRIVER
         /// <returns></returns>
         public double GetPressure_Method()
         {
+            if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
             // Each call does at most one protocol step, in this order: handshake, then unit
             // change, then measurement request. It returns the last decoded value, which may come
             // from an earlier reply.
