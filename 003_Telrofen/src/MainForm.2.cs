@@ -520,8 +520,9 @@ namespace Telrofen
 						}
 						// The leading space is skipped. The length resp.Length - 2 therefore still
 						// includes the trailing '\r', which is assumed to be tolerated by the
-						// parse.
-						_pressRealVal = ConvertToDouble(Encoding.UTF8.GetString(resp, 1, resp.Length - 2));
+						// parse. A unit line (" kPa\r\n", at most 10 characters) carries no value.
+						if(resp.Length > 10)
+							_pressRealVal = ConvertToDouble(Encoding.UTF8.GetString(resp, 1, resp.Length - 2));
 					}
 					else if(resp[0] == 'd' && resp[1] == 'a' && resp[2] == 't' && resp[3] == 'a')
 					{
@@ -594,9 +595,9 @@ namespace Telrofen
 						}
 					}
 				}
-				// Removing at i while the loop index still advances skips the entry that slides
-				// into slot i; that entry stays in the list and is parsed on the next tick.
-				_respList.RemoveAt(i);
+				// The index steps back with the removal, so the next entry, which slides into slot
+				// i, is parsed next and the records keep their order.
+				_respList.RemoveAt(i--);
 			}
 			
 			PressValLabel.Text = _pressRealVal.ToString("0.##### ") + GetPressUnitStr(_pressRealUnit);

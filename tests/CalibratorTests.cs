@@ -1,0 +1,102 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+using static Telrofen.Tests.Harness;
+
+namespace Telrofen.Tests
+{
+  public class CalibratorTests
+  {
+    /// <summary>
+    /// Live readings through each driver DLL as "Подключить" joins it, polled as driver_timer does.
+    /// </summary>
+    [Theory]
+    [InlineData("belnorex", "BELNOREX", false)]
+    [InlineData("telrofen10", "TELROFEN10_DRIVER", true)]
+    [InlineData("mc100", "MC100_DRIVER", false)]
+    [InlineData("mc110", "MC110_DRIVER", true)]
+    public void DriverReadsTheCalibratorLive(string model, string driver, bool signal)
+    {
+      using (var calibrator = new Calibrator(model, "--pressure 50"))
+        Run(() =>
+        {
+          var form = Open(NewDb());
+          FillInstrument(form);
+          Type(form, "PSMaxRngBox", "100");
+          Get<ComboBox>(form, "PSSignalBox").SelectedIndex = signal ? 1 : 0;
+          // As ConnectBtn_Click joins it, with the drivers beside the tests (the test host runs
+          // from another folder, Application.StartupPath).
+          var device = Get<Connect>(form, "EtalonDevice");
+          var path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drivers", driver + ".dll");
+          Assert.True(device.OpenDLL(path));
+          Type(form, "PortList", calibrator.Port);
+          Assert.True(device.ConnectToDevice(calibrator.Port));
+          device.InitDevice();
+          Call(form, "SetDriverElectricUnit");
+          Type(form, "ConnectBtn", "Отключить");
+          Func<double, bool> reads = kPa => Math.Abs(Get<double>(form, "_pressRealVal") - kPa) < 1e-3
+                                           && Get<int>(form, "_pressRealUnit") == 7
+                                           && (!signal || Math.Abs(Get<double>(form, "_sigRealVal") - (4 + 0.16 * kPa)) < 1e-3
+                                               && Get<int>(form, "_sigRealUnit") == 8);
+          Assert.True(Poll(form, "driver_timer_Tick", () => reads(50)));
+          calibrator.SetPressure(80);
+          Assert.True(Poll(form, "driver_timer_Tick", () => reads(80)));
+
+          Call(form, "DivRangeBtn_Click");
+          var grid = Grid(form, "MeasureGrid");
+          grid.CurrentCell = grid["DirVal", 0];
+          Call(form, "GetValBtn_Click");
+          Assert.Equal(signal ? 16.8 : 80, (double) grid["DirVal", 0].Value, 3);
+          if (signal)
+            Assert.Equal(80, (double) grid["RealDirVal", 0].Value, 3);
+          Assert.Equal(1, grid.CurrentCell.RowIndex);
+          Assert.Empty(Messages);
+
+          Call(form, "ConnectBtn_Click");
+          Assert.True(Get<System.IO.Ports.SerialPort>(form, "_port").IsOpen);
+          form.Close();
+          Assert.False(Get<System.IO.Ports.SerialPort>(form, "_port").IsOpen);
+        });
+    }
+
+    /// <summary>
+    /// The program's own port: identification, then the memory download through LoadForm and
+    /// its transfer into the table (up stroke into DirVal, down stroke into RevVal).
+    /// </summary>
+    [Theory]
+    [InlineData("belnorex", 0, "123456")]
+    [InlineData("mc100", 2, " ")]
+    public void OwnPortIdentifiesAndDownloadsTheMemory(string model, int modelIndex, string serial)
+    {
+      var memory = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "memory.txt");
+      using (var calibrator = new Calibrator(model, "--pressure 50 --memory " + memory))
+        Run(() =>
+        {
+          var form = Open(NewDb(), calibrator.Port);
+          FillInstrument(form);
+          Type(form, "PSMaxRngBox", "100");
+          Assert.True(Poll(form, "MainTimer_Tick", () => Get<ComboBox>(form, "SPModelBox").SelectedIndex == modelIndex
+                                                         && Text(form, "PressValLabel").StartsWith("50 ")));
+
+          Call(form, "LoadDataBtn_Click");
+          var load = Get<LoadForm>(form, "_loadDataForm");
+          Assert.True(Poll(form, "MainTimer_Tick", () => load.FileGridView.Rows.Count == 2));
+          Assert.Equal("10", load.FileGridView[1, 1].Value);
+          Assert.Equal(serial, load.FileGridView[2, 0].Value);
+          load.FileGridView.CurrentCell = load.FileGridView[0, 1];
+          Call(load, "LoadFileBtn_Click");
+          Assert.True(Poll(form, "MainTimer_Tick", () => load.DataGridView.Rows.Count == 10));
+          Call(load, "ToTableBtn_Click");
+          Call(form, "MainTimer_Tick");
+
+          var grid = Grid(form, "MeasureGrid");
+          Assert.Equal(5, grid.Rows.Count);
+          Assert.Equal(25, Convert.ToDouble(grid["NomVal", 1].Value));
+          Assert.Equal(25.0, Convert.ToDouble(grid["DirVal", 1].Value), 3);
+          Assert.Equal(25.005, Convert.ToDouble(grid["RevVal", 1].Value), 3);
+          Assert.Equal(99.995, Convert.ToDouble(grid["RevVal", 4].Value), 3);
+          form.Close();
+        });
+    }
+  }
+}
