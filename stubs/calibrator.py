@@ -159,7 +159,7 @@ class Calibrator:
         d, m, y = f["date"]
         return (bytes([0x30, 0x18, 0x01, 0, f["num"], 0, 0, 0, 0, len(f["recs"])])
                 + bytes(int(s[i:i + 2], 16) for i in (0, 2, 4)) + f32(f["range"])
-                + bytes([bcd(f["time"][0]), bcd(f["time"][1]), bcd(d), bcd(m), bcd(y)]))
+                + bytes([bcd(f["time"][1]), bcd(f["time"][0]), bcd(d), bcd(m), bcd(y)]))
 
     @staticmethod
     def record_entry(f, n):
