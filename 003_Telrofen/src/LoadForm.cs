@@ -30,13 +30,8 @@ namespace Telrofen
             if (FileGridView.SelectedRows.Count == 0)
                 return;
             DataGridViewRow row = FileGridView.SelectedRows[0];
-            if (row.Cells[0].Value == null || row.Cells[1].Value == null)
-                return;
-            int count;
-            if (!int.TryParse(row.Cells[1].Value.ToString().Trim(), out count))
-                return;
             DataGridView.Rows.Clear();
-            RecToLoad = count;
+            RecToLoad = Convert.ToInt32(row.Cells[1].Value);
             NeedToLoad = Convert.ToByte(row.Cells[0].Value);
         }
 

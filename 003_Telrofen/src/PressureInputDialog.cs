@@ -229,22 +229,9 @@ namespace Telrofen
         {
             if (!ReadControls())
                 return;
-            if ((double)GetModelValue(Data, Data.TabIndex, "_IPS_area") <= 0)
-            {
-                ShowInputError(Data.TabIndex, "площадь поршня должна быть больше нуля");
-                return;
-            }
             Pressure = ComputePressure(Data.TabIndex);
-            try
-            {
-                using (var stream = File.Create(DataFile))
-                    new XmlSerializer(typeof(GaugeModelData)).Serialize(stream, Data);
-            }
-            catch (Exception x)
-            {
-                MessageBox.Show("Не удалось сохранить данные ГПМ! " + x.Message, "Ошибка",
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            }
+            using (var stream = File.Create(DataFile))
+                new XmlSerializer(typeof(GaugeModelData)).Serialize(stream, Data);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

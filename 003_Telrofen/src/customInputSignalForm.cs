@@ -28,22 +28,16 @@ namespace Telrofen
         public customInputSignalForm()
         {
             InitializeComponent();
-            LowerBox.Value = Math.Max(LowerBox.Minimum, Math.Min(LowerBox.Maximum, MainForm._outSignalType[CustomRow, 0]));
-            UpperBox.Value = Math.Max(UpperBox.Minimum, Math.Min(UpperBox.Maximum, MainForm._outSignalType[CustomRow, 1]));
+            LowerBox.Value = MainForm._outSignalType[CustomRow, 0];
+            UpperBox.Value = MainForm._outSignalType[CustomRow, 1];
             UnitBox.SelectedIndex = Math.Max(0, Array.IndexOf(UnitCodes, MainForm._outSignalType[CustomRow, 2]));
         }
 
         private void OkBtn_Click(object sender, EventArgs e)
         {
-            if (LowerBox.Value == UpperBox.Value)
-            {
-                MessageBox.Show("Значения сигнала в начале и в конце диапазона должны различаться!", "Ошибка",
-                    MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             MainForm._outSignalType[CustomRow, 0] = (int)LowerBox.Value;
             MainForm._outSignalType[CustomRow, 1] = (int)UpperBox.Value;
-            MainForm._outSignalType[CustomRow, 2] = UnitCodes[Math.Max(0, UnitBox.SelectedIndex)];
+            MainForm._outSignalType[CustomRow, 2] = UnitCodes[UnitBox.SelectedIndex];
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
