@@ -36,7 +36,7 @@ namespace Telrofen
 				{
 					// measure.xml has to sit beside the chosen protocol.xml, and both are loaded
 					// from that folder.
-					string tmpPath = fbd.FileName.Substring(0,fbd.FileName.LastIndexOf('\\'));
+					string tmpPath = Path.GetDirectoryName(fbd.FileName);
 					if(File.Exists(tmpPath + "\\measure.xml"))
 					{
 						_workPath = tmpPath;
