@@ -654,7 +654,7 @@ namespace Telrofen
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(ReportPath());
+				ShellOpen(ReportPath());
 			}catch(Exception)
 			{
 				MessageBox.Show("Отчет еще не сформирован!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -118,7 +118,22 @@ namespace Telrofen
 
     private void URLLabel_Click(object sender, EventArgs e)
     {
-      Process.Start("http://example.com");
+      ShellOpen("http://example.com");
+    }
+
+    /// <summary>
+    /// Opens a file or an address with the desktop's program. Mono 6 no longer hands them to the
+    /// desktop itself (its Process.Start throws), so there xdg-open does it; a missing file throws
+    /// as on Windows.
+    /// </summary>
+    private static void ShellOpen(string target)
+    {
+      if (Type.GetType("Mono.Runtime") != null && !target.StartsWith("http") && !File.Exists(target))
+        throw new FileNotFoundException(target);
+      if (Type.GetType("Mono.Runtime") != null)
+        Process.Start(new ProcessStartInfo("xdg-open", "\"" + target.Replace('\\', Path.DirectorySeparatorChar) + "\"") { UseShellExecute = false });
+      else
+        Process.Start(target);
     }
 
     #region Средства поверки
