@@ -635,6 +635,7 @@ namespace Telrofen
 		
 		
 		
+		// The checkbox checked later wins when both are set.
 		private string ReportTitle()
 		{
 			string s = "ПРОТОКОЛ";
@@ -643,8 +644,7 @@ namespace Telrofen
 			return s;
 		}
 		
-		// The report generator (MakeReportBtn_Click) writes the PDF under this name. The checkbox
-		// checked later wins when both are set.
+		// The report generator (MakeReportBtn_Click) writes the PDF under this name.
 		private string ReportPath()
 		{
 			return _workPath + "\\" + ReportTitle()  + " № " + ProtNumBox.Text + " от " + RepDatePicker.Text +  ".pdf";
