@@ -75,8 +75,10 @@ namespace Telrofen.Tests
         Type(form, "PSBrandTxt", "");
         Call(form, "DivRangeBtn_Click");
         Call(form, "MakeReportBtn_Click");
-        Assert.Equal(new[] { "Ошибка" }, Messages);
         Assert.Empty(Directory.GetFileSystemEntries(db));
+        Call(form, "OpenReportBtn_Click");
+        // "Введите ..." for the field, then "Отчет еще не сформирован!" for the missing PDF.
+        Assert.Equal(new[] { "Ошибка", "Ошибка" }, Messages);
         form.Close();
       });
     }

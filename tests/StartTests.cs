@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static Telrofen.Tests.Harness;
@@ -17,7 +20,7 @@ namespace Telrofen.Tests
         Assert.Equal(5, Get<ComboBox>(form, "SPAccBox").Items.Count);
         Assert.NotEmpty(Get<ComboBox>(form, "BaudRateList").Items);
         Assert.Equal("13", Text(form, "ProtNumBox"));
-        Assert.True(Get<Timer>(form, "MainTimer").Enabled);
+        Assert.True(Get<System.Windows.Forms.Timer>(form, "MainTimer").Enabled);
         form.Close();
       });
     }
@@ -44,6 +47,43 @@ namespace Telrofen.Tests
         Assert.Equal("57600", Text(next, "BaudRateList"));
         Assert.Equal("ООО Поверка", Text(next, "HeaderTxtBox"));
         next.Close();
+      });
+    }
+  
+    [Fact]
+    public void ShortcutsSplitAndClearTheTable()
+    {
+      Run(() =>
+      {
+        var form = Open(NewDb());
+        FillInstrument(form);
+        Call(form, "MainForm_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.L));
+        Assert.Equal(5, Grid(form, "MeasureGrid").Rows.Count);
+        Call(form, "MainForm_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.E));
+        Assert.Equal(0, Grid(form, "MeasureGrid").Rows.Count);
+        form.Close();
+      });
+    }
+
+    [Fact]
+    public void CopyrightLabelOpensTheMakersSite()
+    {
+      Run(() =>
+      {
+        // A stand-in xdg-open that writes down what it is asked to open.
+        var bin = NewDb();
+        var log = Path.Combine(bin, "opened");
+        File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + log + "\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+        var path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+        var form = Open(NewDb());
+        Call(form, "URLLabel_Click");
+        Environment.SetEnvironmentVariable("PATH", path);
+        for (var i = 0; i < 100 && !File.Exists(log); i++)
+          Thread.Sleep(50);
+        Assert.Equal("http://example.com", File.ReadAllText(log).Trim());
+        form.Close();
       });
     }
   }
