@@ -68,8 +68,7 @@ namespace Telrofen.Tests
     [InlineData("mc100", 2, " ")]
     public void OwnPortIdentifiesAndDownloadsTheMemory(string model, int modelIndex, string serial)
     {
-      var memory = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "memory.txt");
-      using (var calibrator = new Calibrator(model, "--pressure 50 --memory " + memory))
+      using (var calibrator = new Calibrator(model, "--pressure 50 --memory " + System.IO.Path.Combine(Calibrator.Stubs, "memory.txt")))
         Run(() =>
         {
           var form = Open(NewDb(), calibrator.Port);

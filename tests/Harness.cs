@@ -157,14 +157,23 @@ namespace Telrofen.Tests
     private readonly Process _process;
     public readonly string Port;
 
+    /// <summary>The repository's stubs/ folder, found upwards from the tests' folder.</summary>
+    public static string Stubs
+    {
+      get
+      {
+        var root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "stubs", "calibrator.py")))
+          root = Path.GetDirectoryName(root);
+        return Path.Combine(root, "stubs");
+      }
+    }
+
     public Calibrator(string model, string args = "")
     {
-      var root = AppDomain.CurrentDomain.BaseDirectory;
-      while (!File.Exists(Path.Combine(root, "stubs", "calibrator.py")))
-        root = Path.GetDirectoryName(root);
       Port = Path.Combine(Path.GetTempPath(), "ttyCAL" + Guid.NewGuid().ToString("N").Substring(0, 8));
       _process = Process.Start(new ProcessStartInfo("python3",
-        $"{Path.Combine(root, "stubs", "calibrator.py")} {model} {Port} {args}")
+        $"{Path.Combine(Stubs, "calibrator.py")} {model} {Port} {args}")
       {
         UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
       });

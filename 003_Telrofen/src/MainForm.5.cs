@@ -128,12 +128,14 @@ namespace Telrofen
     /// </summary>
     private static void ShellOpen(string target)
     {
-      if (Type.GetType("Mono.Runtime") != null && !target.StartsWith("http") && !File.Exists(target))
-        throw new FileNotFoundException(target);
-      if (Type.GetType("Mono.Runtime") != null)
-        Process.Start(new ProcessStartInfo("xdg-open", "\"" + target.Replace('\\', Path.DirectorySeparatorChar) + "\"") { UseShellExecute = false });
-      else
+      if (Type.GetType("Mono.Runtime") == null)
+      {
         Process.Start(target);
+        return;
+      }
+      if (!target.StartsWith("http") && !File.Exists(target))
+        throw new FileNotFoundException(target);
+      Process.Start(new ProcessStartInfo("xdg-open", "\"" + target.Replace('\\', Path.DirectorySeparatorChar) + "\"") { UseShellExecute = false });
     }
 
     #region Средства поверки
