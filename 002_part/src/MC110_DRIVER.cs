@@ -158,7 +158,8 @@ public class MC110_DRIVER
     }
     public String GetPressureUnit_Method()
     {
-        Synchronisation_Method("PRESSANDELECTRIC");
+        // Like the other getters, it polls only while no command waits for the send slot.
+        if (stack[0] == 0 && stack[1] == 0) Synchronisation_Method("PRESSANDELECTRIC");
         string uni = "";
         // An unrecognised device unit returns an empty string.
         switch (pressure_unit_string)
