@@ -51,6 +51,17 @@ namespace Telrofen.Tests
             Assert.Equal(80, (double) grid["RealDirVal", 0].Value, 3);
           Assert.Equal(1, grid.CurrentCell.RowIndex);
           Assert.Empty(Messages);
+          if (signal)
+          {
+            // The signal type chosen while connected reaches the calibrator: 0-10 В, then 4-20 мА again.
+            Func<double, int, bool> signals = (value, unit) => Math.Abs(Get<double>(form, "_sigRealVal") - value) < 1e-3
+                                                               && Get<int>(form, "_sigRealUnit") == unit;
+            calibrator.SetPressure(60);
+            Get<ComboBox>(form, "PSSignalBox").SelectedIndex = 4;
+            Assert.True(Poll(form, "driver_timer_Tick", () => signals(6, 9)));
+            Get<ComboBox>(form, "PSSignalBox").SelectedIndex = 1;
+            Assert.True(Poll(form, "driver_timer_Tick", () => signals(13.6, 8)));
+          }
 
           Call(form, "ConnectBtn_Click");
           Assert.True(Get<System.IO.Ports.SerialPort>(form, "_port").IsOpen);
@@ -61,7 +72,8 @@ namespace Telrofen.Tests
 
     /// <summary>
     /// The program's own port: identification, then the memory download through LoadForm and
-    /// its transfer into the table (up stroke into DirVal, down stroke into RevVal).
+    /// its transfer into the table (up stroke into DirVal, down stroke into RevVal), refused
+    /// while the range is 0 - 0.
     /// </summary>
     [Theory]
     [InlineData("belnorex", 0, "123456")]
@@ -73,7 +85,6 @@ namespace Telrofen.Tests
         {
           var form = Open(NewDb(), calibrator.Port);
           FillInstrument(form);
-          Type(form, "PSMaxRngBox", "100");
           Assert.True(Poll(form, "MainTimer_Tick", () => Get<ComboBox>(form, "SPModelBox").SelectedIndex == modelIndex
                                                          && Text(form, "PressValLabel").StartsWith("50 ")));
 
@@ -85,10 +96,18 @@ namespace Telrofen.Tests
           load.FileGridView.CurrentCell = load.FileGridView[0, 1];
           Call(load, "LoadFileBtn_Click");
           Assert.True(Poll(form, "MainTimer_Tick", () => load.DataGridView.Rows.Count == 10));
+          // With the range 0 - 0 the split refuses: the message, the table as it was, no exception.
+          Type(form, "PSMaxRngBox", "0");
+          Call(load, "ToTableBtn_Click");
+          Call(form, "MainTimer_Tick");
+          Call(form, "MainTimer_Tick");
+          var grid = Grid(form, "MeasureGrid");
+          Assert.Equal(new[] { "Ошибка" }, Messages);
+          Assert.Equal(0, grid.Rows.Count);
+          Type(form, "PSMaxRngBox", "100");
           Call(load, "ToTableBtn_Click");
           Call(form, "MainTimer_Tick");
 
-          var grid = Grid(form, "MeasureGrid");
           Assert.Equal(5, grid.Rows.Count);
           Assert.Equal(25, Convert.ToDouble(grid["NomVal", 1].Value));
           Assert.Equal(25.0, Convert.ToDouble(grid["DirVal", 1].Value), 3);

@@ -248,13 +248,16 @@ namespace Telrofen
       var minval = Convert.ToDouble(PSMinRngBox.Text.Replace(",", "."), CultureInfo.InvariantCulture);
       var maxval = Convert.ToDouble(PSMaxRngBox.Text.Replace(",", "."), CultureInfo.InvariantCulture);
       int points;
+      // A refused split also drops a transfer from LoadForm (MainTimer_Tick) that waits for it.
       if (minval == maxval)
       {
+        _loadDataForm.NeedDivRange = 0;
         MessageBox.Show("Неверный диапазон!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
         return;
       }
       if (!int.TryParse(PointsNumBox.Text, out points) || points < 2)
       {
+        _loadDataForm.NeedDivRange = 0;
         MessageBox.Show("Неверное количество точек!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
         return;
       }
