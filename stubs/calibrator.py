@@ -95,12 +95,16 @@ class Calibrator:
 
     # --- binary frames (belnorex, telrofen10) ------------------------------------------
     @staticmethod
-    def frame(payload):
-        body = bytes([0x01, len(payload)]) + bytes(payload)
+    def crc(body):
         crc = 0
         for b in body:
             crc ^= b
-        return b"\x55\x55" + body + bytes([crc]) + b"\xAA\xAA"
+        return crc
+
+    @classmethod
+    def frame(cls, payload):
+        body = bytes([0x01, len(payload)]) + bytes(payload)
+        return b"\x55\x55" + body + bytes([cls.crc(body)]) + b"\xAA\xAA"
 
     def binary(self):
         out = b""
@@ -118,8 +122,9 @@ class Calibrator:
             if self.buf[end - 2:end] != b"\xAA\xAA":   # not a frame: skip this start
                 self.buf = self.buf[1:]
                 continue
-            payload, self.buf = self.buf[4:end - 3], self.buf[end:]
-            out += self.binary_request(payload)
+            frame, self.buf = self.buf[:end], self.buf[end:]
+            if self.crc(frame[2:-3]) == frame[-3]:   # a frame with a wrong checksum is dropped
+                out += self.binary_request(frame[4:-3])
 
     def binary_request(self, p):
         if p[:3] == b"\x10\x01\x00":

@@ -1,4 +1,8 @@
 using System;
+using System.IO.Ports;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static Telrofen.Tests.Harness;
@@ -51,6 +55,20 @@ namespace Telrofen.Tests
             Assert.Equal(80, (double) grid["RealDirVal", 0].Value, 3);
           Assert.Equal(1, grid.CurrentCell.RowIndex);
           Assert.Empty(Messages);
+
+          // A unit change reaches the calibrator (kgf/cm2 has a checksum of its own); an unknown
+          // unit sends nothing, so the unit the calibrator was switched to stays.
+          Assert.True(device.SetPressureUnit("кгс/см2"));
+          Assert.True(Poll(form, "driver_timer_Tick", () => Get<int>(form, "_pressRealUnit") == 12));
+          calibrator.SetUnit(7);
+          Assert.False(device.SetPressureUnit("атм"));
+          Assert.True(Poll(form, "driver_timer_Tick", () => Get<int>(form, "_pressRealUnit") == 7));
+          for (var i = 0; i < 60; i++)
+          {
+            Call(form, "driver_timer_Tick");
+            Thread.Sleep(50);
+          }
+          Assert.Equal(7, Get<int>(form, "_pressRealUnit"));
           if (signal)
           {
             // The signal type chosen while connected reaches the calibrator: 0-10 В, then 4-20 мА again.
@@ -67,6 +85,51 @@ namespace Telrofen.Tests
           Assert.True(Get<System.IO.Ports.SerialPort>(form, "_port").IsOpen);
           form.Close();
           Assert.False(Get<System.IO.Ports.SerialPort>(form, "_port").IsOpen);
+        });
+    }
+
+    /// <summary>"Отключить" after a connect that failed (no such port) returns at once.</summary>
+    [Fact]
+    public void DisconnectAfterAFailedConnectReturns()
+    {
+      Run(() =>
+      {
+        var form = Open(NewDb());
+        var device = Get<Connect>(form, "EtalonDevice");
+        var path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drivers", "TELROFEN10_DRIVER.dll");
+        Assert.True(device.OpenDLL(path));
+        Assert.False(device.ConnectToDevice("/nonexistent/ttyCAL"));
+        Assert.True(Task.Run(() => device.DeinitDevice() && device.DisconnectDevice()).Wait(5000));
+        form.Close();
+      });
+    }
+
+    /// <summary>
+    /// The program's own port takes a reply in the pieces it comes in (one ending in 0D, the last
+    /// a single byte), each line of a burst once, and the volt unit of a short reply.
+    /// </summary>
+    [Fact]
+    public void OwnPortPutsRepliesTogether()
+    {
+      using (var port = Calibrator.Raw())
+        Run(() =>
+        {
+          var form = Open(NewDb(), port.Port);
+          Func<bool> taken = () => Get<SerialPort>(form, "_port").BytesToRead == 0;
+          // 55 55 01 08 | 30 06 01, pressure 42 0D 00 00 (35,25), unit 07 (kPa) | crc 76 AA AA
+          port.Write(0x55, 0x55, 0x01, 0x08, 0x30, 0x06, 0x01, 0x42, 0x0D);
+          Assert.True(Poll(form, "MainTimer_Tick", taken));
+          port.Write(0x00, 0x00, 0x07, 0x76, 0xAA);
+          Assert.True(Poll(form, "MainTimer_Tick", taken));
+          port.Write(0xAA);
+          Assert.True(Poll(form, "MainTimer_Tick", () => Get<double>(form, "_pressRealVal") == 35.25
+                                                         && Get<int>(form, "_pressRealUnit") == 7));
+
+          port.Write(Encoding.ASCII.GetBytes(" 12.500000\r\n 13.500000\r\n"));
+          Assert.True(Poll(form, "MainTimer_Tick", () => Get<double>(form, "_pressRealVal") == 13.5));
+          port.Write(Encoding.ASCII.GetBytes(" 12.5 V\r"));
+          Assert.True(Poll(form, "MainTimer_Tick", () => Get<int>(form, "_sigRealUnit") == 9));
+          form.Close();
         });
     }
 

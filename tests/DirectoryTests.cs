@@ -23,6 +23,8 @@ namespace Telrofen.Tests
         Type(form, "SPRegNumBox", "R-1");
         Call(form, "SPSaveBtn_Click");
         form.Close();
+        // The file carries its schema, which OpenEquipXML reads first.
+        Assert.Contains("<xs:schema", File.ReadAllText(Path.Combine(db, "equip.xml")));
 
         var next = Open(db);
         var serials = Get<ComboBox>(next, "SPSerNumBox");
@@ -66,6 +68,7 @@ namespace Telrofen.Tests
         grid[1, 0].Value = "инженер";
         Call(form, "UserSaveBtn_Click");
         Assert.Equal("Иванов И.И.:инженер", Get<ComboBox>(form, "UsersBox").Items[0]);
+        Assert.Contains("<xs:schema", File.ReadAllText(Path.Combine(Text(form, "DBPathTxt"), "users.xml")));
 
         Call(form, "UserAddBtn_Click");
         grid[0, 1].Value = "Петров П.П.";
@@ -91,6 +94,7 @@ namespace Telrofen.Tests
         Grid(form, "OrgGrid")[1, 0].Value = "г. Минск";
         Call(form, "OrgSaveBtn_Click");
         form.Close();
+        Assert.Contains("<xs:schema", File.ReadAllText(Path.Combine(db, "orgs.xml")));
 
         var next = Open(db);
         Get<ComboBox>(next, "PSOrgTxt").SelectedIndex = 0;

@@ -169,11 +169,28 @@ namespace Telrofen.Tests
       }
     }
 
-    public Calibrator(string model, string args = "")
+    public Calibrator(string model, string args = "") : this(Path.Combine(Stubs, "calibrator.py"), model, args)
+    {
+    }
+
+    /// <summary>A bare pseudo-terminal instead of the stand-in: the port gets what Write sends.</summary>
+    public static Calibrator Raw()
+    {
+      var script = Path.Combine(Path.GetTempPath(), "telrofen-rawport.py");
+      File.WriteAllText(script, "import os, pty, select, sys, tty\n"
+        + "m, s = pty.openpty(); tty.setraw(s); os.symlink(os.ttyname(s), sys.argv[1]); print('ready', flush=True)\n"
+        + "i = open(0, 'rb', buffering=0)\n"
+        + "while True:\n"
+        + "    r = select.select([m, i], [], [])[0]\n"
+        + "    if m in r: os.read(m, 4096)\n"
+        + "    if i in r: os.write(m, bytes.fromhex(i.readline().decode()))\n");
+      return new Calibrator(script, "", "");
+    }
+
+    private Calibrator(string script, string model, string args)
     {
       Port = Path.Combine(Path.GetTempPath(), "ttyCAL" + Guid.NewGuid().ToString("N").Substring(0, 8));
-      _process = Process.Start(new ProcessStartInfo("python3",
-        $"{Path.Combine(Stubs, "calibrator.py")} {model} {Port} {args}")
+      _process = Process.Start(new ProcessStartInfo("python3", $"{script} {model} {Port} {args}")
       {
         UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
       });
@@ -181,9 +198,21 @@ namespace Telrofen.Tests
     }
 
     /// <summary>Sets the stand-in's pressure (kPa) while it runs.</summary>
-    public void SetPressure(double kPa)
+    public void SetPressure(double kPa) => Send("p " + kPa.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+    /// <summary>Sets the stand-in's unit (a binary-protocol code) while it runs.</summary>
+    public void SetUnit(int code) => Send("u " + code);
+
+    /// <summary>Raw: the bytes reach the port in one piece, before it returns.</summary>
+    public void Write(params byte[] bytes)
     {
-      _process.StandardInput.WriteLine("p " + kPa.ToString(System.Globalization.CultureInfo.InvariantCulture));
+      Send(BitConverter.ToString(bytes).Replace("-", " "));
+      Thread.Sleep(200);
+    }
+
+    private void Send(string line)
+    {
+      _process.StandardInput.WriteLine(line);
       _process.StandardInput.Flush();
     }
 
@@ -191,6 +220,7 @@ namespace Telrofen.Tests
     {
       _process.Kill();
       _process.WaitForExit();
+      File.Delete(Port);
     }
   }
 }

@@ -64,6 +64,29 @@ namespace Telrofen.Tests
     }
 
     [Fact]
+    public void MeasurementsWithEmptyCellsLoadBack()
+    {
+      Run(() =>
+      {
+        var db = NewDb("1");
+        var form = Open(db);
+        FillInstrument(form);
+        Call(form, "DivRangeBtn_Click");
+        Harness.Set(form, "_workPath", Path.Combine(db, "1"));
+        Call(form, "SaveMeasureXML");
+        Assert.Contains("<xs:schema", File.ReadAllText(Path.Combine(db, "1", "measure.xml")));
+        Call(form, "MeasClearBtn_Click");
+        Call(form, "OpenMeasureXML");
+        var grid = Grid(form, "MeasureGrid");
+        Assert.Equal(5, grid.Rows.Count);
+        Assert.Equal(10.0, grid["RealRevVal", 4].Value);
+        Assert.Equal("", grid["DirVal", 4].FormattedValue);
+        Assert.Empty(Messages);
+        form.Close();
+      });
+    }
+
+    [Fact]
     public void ReportWithAnEmptyInstrumentFieldWritesNothing()
     {
       Run(() =>

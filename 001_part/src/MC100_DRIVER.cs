@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Globalization;
+using System.Runtime.CompilerServices;
 
 public class MC100_DRIVER
 {
@@ -27,8 +28,8 @@ public class MC100_DRIVER
         {
             PORT.BaudRate = boudrate;
             PORT.PortName = PortName;
-            // The handler is added on every successful check of a closed port, so repeated connect
-            // calls attach it more than once.
+            // The handler is taken off first, so repeated connect calls attach it only once.
+            PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler);
             PORT.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
             try
             {
@@ -134,6 +135,7 @@ public class MC100_DRIVER
     //действия по получению канала управления давлением
     public int GetPressureChannel_Method() { return 0; }
     //действия по считыванию задания давления
+    [MethodImpl(MethodImplOptions.Synchronized)] // the receive handler does not rebuild the strings meanwhile
     public double GetPressure_Method()
     {
         if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
@@ -157,6 +159,7 @@ public class MC100_DRIVER
     }
 
     //действия по считыванию единицы измерения
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public string GetPressureUnit_Method()
     {
         // Marks a unit re-query for the next GetPressure_Method call; the string returned now is
@@ -228,12 +231,12 @@ public class MC100_DRIVER
     }
 
 
+    [MethodImpl(MethodImplOptions.Synchronized)]
     private void DataReceivedHandler(object sender, SerialDataReceivedEventArgs e)
     {
+        if (!PORT.IsOpen) return;
         Byte[] buf = new Byte[PORT.BytesToRead];
         int p = 1;
-
-        if (!PORT.IsOpen) return;
 
         try
         {

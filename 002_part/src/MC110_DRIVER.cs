@@ -18,6 +18,7 @@ public class MC110_DRIVER
         {
             PORT.BaudRate = boudrate;
             PORT.PortName = PortName;
+            PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler); // attached once, however often it connects
             PORT.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
             try
             {
@@ -135,6 +136,7 @@ public class MC110_DRIVER
     {
         return 0;
     }
+    [MethodImpl(MethodImplOptions.Synchronized)] // the receive handler does not rebuild the strings meanwhile
     public double GetPressure_Method()
     {
         if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
@@ -156,6 +158,7 @@ public class MC110_DRIVER
         // if the last "data" line had an empty or non-numeric first field.
         return double.Parse(pressure_string, System.Globalization.CultureInfo.InvariantCulture);
     }
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public String GetPressureUnit_Method()
     {
         // Like the other getters, it polls only while no command waits for the send slot.
@@ -213,12 +216,11 @@ public class MC110_DRIVER
     }
     public bool SetElectricUnit_Method(string unit)
     {
-        // data[0] is overwritten even when the unit is rejected, so GetElectricUnit_Method then
-        // returns the rejected text.
-        data[0] = unit;
+        // A rejected unit leaves data[0], the pending mode command, as it was.
         // "mA" and "V" are stored as the device codes "I" and "U"; "SW" is passed through
         // unchanged, and that stored code is what GetElectricUnit_Method returns.
-        if ((data[0] == "mA") || (data[0] == "V")||(data[0]=="SW")){
+        if ((unit == "mA") || (unit == "V")||(unit=="SW")){
+            data[0] = unit;
             if (data[0] == "mA") data[0] = "I";
             if (data[0] == "V") data[0] = "U";
             
@@ -231,6 +233,7 @@ public class MC110_DRIVER
     {
         return 0;
     }
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public double GetElectric_Method()
     {
         if (stack[0] == 1) //ждем команду
@@ -285,13 +288,13 @@ public class MC110_DRIVER
     string electric_string = "0";
     string pressure_unit_string = "";
     string electric_unit_string = "";
+    [MethodImpl(MethodImplOptions.Synchronized)]
     private void DataReceivedHandler(object sender,SerialDataReceivedEventArgs e)
     {
-        // The buffer is sized before the open check; bytes arriving after this point stay in the
-        // port for the next event.
+        if (!PORT.IsOpen) return;
+        // Bytes arriving after the buffer is sized stay in the port for the next event.
         byte[] _buf = new byte[PORT.BytesToRead];
         int Pos = 5;
-        if (!PORT.IsOpen) return;
         try
         {
             PORT.Read(_buf, 0, _buf.Length);

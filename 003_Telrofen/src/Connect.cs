@@ -110,12 +110,10 @@ namespace Telrofen
             
             if(DLLOpened)
             {
-                // This call sits outside the try below, so an exception from the driver while
-                // changing the port propagates to the caller instead of yielding false.
-                ChangePort_Method.Invoke(ObjectDevice, temp);
-
                 try
                 {
+                    // An exception from the driver while changing the port yields false too.
+                    ChangePort_Method.Invoke(ObjectDevice, temp);
                     // The cast assumes the driver returns bool; any other return type, like any
                     // driver exception, ends up in the catch as false.
                     if ((bool)ConnectDevice_Method.Invoke(ObjectDevice, null))
@@ -208,13 +206,11 @@ namespace Telrofen
             {
                 try
                 {
-                    // Deinit must run before disconnecting; if it throws, the disconnect is
-                    // skipped entirely and false is returned, leaving the port open.
+                    // Deinit runs before disconnecting; if it throws, the port is still released below.
                     Deinit_Method.Invoke(ObjectDevice, null);
                 }
                 catch
                 {
-                    return false;
                 }
                     
                 try

@@ -145,7 +145,7 @@ namespace Telrofen
 			Color okColor = Color.Black;
 			
 			// Mono never raises DataReceived: hand it the unread bytes here.
-			if(Type.GetType("Mono.Runtime") != null && _port.IsOpen && _port.BytesToRead >= 5)
+			if(Type.GetType("Mono.Runtime") != null && _port.IsOpen && (_port.BytesToRead >= 5 || _port.BytesToRead > 0 && _respBuf.Length > 0))
 				port_DataReceived(_port, null);
 			
 			if(!_port.IsOpen)
@@ -444,7 +444,7 @@ namespace Telrofen
 						if(resp[j] == '\t') break;
 						str += (resp[j] == '.' ? ',' : (char)resp[j]).ToString();
 					}
-					press = Convert.ToDouble(str);
+					press = ConvertToDouble(str);
 					j++;
 					for(; j < resp.Length; j++)
 					{
@@ -458,7 +458,7 @@ namespace Telrofen
 						if(resp[j] == '\t') break;
 						str += (resp[j] == '.' ? ',' : (char)resp[j]).ToString();
 					}
-					valA = Convert.ToDouble(str);
+					valA = ConvertToDouble(str);
 					str = "";
 					j++;
 					for(; j < resp.Length; j++)
@@ -466,7 +466,7 @@ namespace Telrofen
 						if(resp[j] == '\t') break;
 						str += (resp[j] == '.' ? ',' : (char)resp[j]).ToString();
 					}
-					valB = Convert.ToDouble(str);
+					valB = ConvertToDouble(str);
 					// The counter is decremented even when no row is added. Records that arrive
 					// after the requested count are dropped, and the counter goes negative.
 					if(_recToLoadCnt > 0)
@@ -678,9 +678,8 @@ namespace Telrofen
 				MessageBox.Show("Не задан класс точности!","Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			// The range is compared as text, so "0" against "0,0" passes this check while still
-			// spanning zero.
-			if(PSMaxRngBox.Text == PSMinRngBox.Text)
+			// The range is compared as numbers, so "0" against "0,0" is refused too.
+			if(ConvertToDouble(PSMaxRngBox.Text) == ConvertToDouble(PSMinRngBox.Text))
 			{
 				MessageBox.Show("Неверный диапазон!","Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;

@@ -18,9 +18,10 @@ namespace Telrofen
         private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             if (!_port.IsOpen) return;
-            // With fewer than 5 bytes waiting, nothing is read. The bytes stay in the port's
-            // buffer and are read together with later data on a following event.
-            if (_port.BytesToRead < 5)
+            // With fewer than 5 bytes waiting and no reply begun, nothing is read. The bytes stay in
+            // the port's buffer and are read together with later data on a following event; the
+            // tail of a begun reply is read at once.
+            if (_port.BytesToRead < 5 && _respBuf.Length == 0)
             {
                 System.Threading.Thread.Sleep(500);
                 return;
@@ -130,20 +131,19 @@ namespace Telrofen
             if (_respBuf[_respBuf.Length - 1] == 0x0A && _respBuf[_respBuf.Length - 2] == 0x0D)
             {
                 // This test has no check on the first byte, so it must come after the 0x46 and
-                // 0x52 branches or it would take their frames. Each record runs from the last 0x20
-                // before a 0x0D or 0x0A through that byte.
+                // 0x52 branches or it would take their frames. Each record is one line, from the
+                // end of the line before through its 0x0A.
                 int j = 0, c = 0;
                 for (int i = 0; i < _respBuf.Length; i++)
                 {
-                    if (_respBuf[i] == 0x20) j = i;
-                    else if (_respBuf[i] == 0x0D || _respBuf[i] == 0x0A) c = i;
+                    if (_respBuf[i] == 0x0A) c = i;
 
                     if (c != 0)
                     {
                         var newArr = new byte[c - j + 1];
                         Array.Copy(_respBuf, j, newArr, 0, newArr.Length);
                         _respList.Add(newArr);
-                        j = 0;
+                        j = c + 1;
                         c = 0;
                     }
                 }
@@ -152,7 +152,7 @@ namespace Telrofen
                 return;
             }
             // если в ответе присутствует пробел, а также концовка 0A или 0D, то это обработка модели 80 при получении текущей величины
-            if (_respBuf[0] == 0x20 && _respBuf[_respBuf.Length - 1] == 0x0A || _respBuf[_respBuf.Length - 1] == 0x0D)
+            if (_respBuf[0] == 0x20 && (_respBuf[_respBuf.Length - 1] == 0x0A || _respBuf[_respBuf.Length - 1] == 0x0D))
             {
                 // Units are matched as substrings anywhere in the buffer, so the order of tests
                 // matters. "mbar" must be tested before "bar", and "kPa" and "MPa" before "Pa", or
@@ -190,7 +190,7 @@ namespace Telrofen
                 else if (SearchPattern(_respBuf, Encoding.ASCII.GetBytes("mA")) != -1 ||
                          SearchPattern(_respBuf, Encoding.ASCII.GetBytes(" mA")) != -1)
                     _sigRealUnit = 8;
-                else if (SearchPattern(_respBuf, Encoding.ASCII.GetBytes(" mA")) != -1)
+                else if (SearchPattern(_respBuf, Encoding.ASCII.GetBytes(" V")) != -1)
                     _sigRealUnit = 9;
 
                 // Parse Data
@@ -480,9 +480,9 @@ namespace Telrofen
         {
             // The first row whose name matches wins. With no match, the address stays as it was.
             for (int i = 0; i < OrgGrid.Rows.Count; i++)
-                if (OrgGrid.Rows[i].Cells[0].Value.ToString() == PSOrgTxt.Text)
+                if (Convert.ToString(OrgGrid.Rows[i].Cells[0].Value) == PSOrgTxt.Text)
                 {
-                    PSAddrTxt.Text = OrgGrid.Rows[i].Cells[1].Value.ToString();
+                    PSAddrTxt.Text = Convert.ToString(OrgGrid.Rows[i].Cells[1].Value);
                     return;
                 }
         }

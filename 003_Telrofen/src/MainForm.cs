@@ -975,7 +975,7 @@ namespace Telrofen
         dataTable.Rows.Add(dataRow);
       }
       // The reference-device list lives in the database folder, not in the per-report folder.
-      dataTable.WriteXml(DBPathTxt.Text + "\\equip.xml");
+      dataTable.WriteXml(DBPathTxt.Text + "\\equip.xml", XmlWriteMode.WriteSchema);
     }
 
     /// <summary>
@@ -1016,7 +1016,7 @@ namespace Telrofen
           dataRow[index] = row.Cells[index].Value;
         dataTable.Rows.Add(dataRow);
       }
-      dataTable.WriteXml(DBPathTxt.Text + "\\users.xml");
+      dataTable.WriteXml(DBPathTxt.Text + "\\users.xml", XmlWriteMode.WriteSchema);
     }
 
     /// <summary>
@@ -1055,7 +1055,7 @@ namespace Telrofen
           dataRow[index] = row.Cells[index].Value;
         dataTable.Rows.Add(dataRow);
       }
-      dataTable.WriteXml(DBPathTxt.Text + "\\orgs.xml");
+      dataTable.WriteXml(DBPathTxt.Text + "\\orgs.xml", XmlWriteMode.WriteSchema);
     }
 
     private void OpenOrgsXML()
@@ -1094,7 +1094,7 @@ namespace Telrofen
           dataRow[index] = row.Cells[index].Value;
         dataTable.Rows.Add(dataRow);
       }
-      dataTable.WriteXml(_workPath + "\\measure.xml");
+      dataTable.WriteXml(_workPath + "\\measure.xml", XmlWriteMode.WriteSchema);
     }
 
     /// <summary>
@@ -1122,12 +1122,13 @@ namespace Telrofen
         MeasureGrid.Rows.Add(dataTable.Rows[index].ItemArray);
         // Every loaded cell is turned back into a double. A ',' is replaced by '.', then parsed
         // with the invariant culture, so "12,5" and "12.5" both become 12.5 whatever the system
-        // locale. An empty cell or non-numeric text throws.
+        // locale. An empty cell stays empty; non-numeric text throws.
         for (var columnIndex = 0; columnIndex < MeasureGrid.ColumnCount; ++columnIndex)
-          MeasureGrid.Rows[MeasureGrid.RowCount - 1].Cells[columnIndex].Value =
-            Convert.ToDouble(
-              MeasureGrid.Rows[MeasureGrid.RowCount - 1].Cells[columnIndex].Value.ToString().Replace(",", "."),
-              CultureInfo.InvariantCulture);
+          if (!(MeasureGrid.Rows[MeasureGrid.RowCount - 1].Cells[columnIndex].Value is DBNull))
+            MeasureGrid.Rows[MeasureGrid.RowCount - 1].Cells[columnIndex].Value =
+              Convert.ToDouble(
+                MeasureGrid.Rows[MeasureGrid.RowCount - 1].Cells[columnIndex].Value.ToString().Replace(",", "."),
+                CultureInfo.InvariantCulture);
       }
       // The point count is taken from the loaded rows, so it always matches the grid.
       PointsNumBox.Text = dataTable.Rows.Count.ToString();
@@ -1185,8 +1186,10 @@ namespace Telrofen
       if (File.Exists(_workPath + "\\protocol.xml"))
       {
         var xmlSerializer = new XmlSerializer(typeof (ProtocolFields));
-        TextReader textReader = new StreamReader(_workPath + "\\protocol.xml");
-        var fields = xmlSerializer.Deserialize(textReader) as ProtocolFields;
+        ProtocolFields fields;
+        // The file is closed as soon as it is read, even when a field below throws.
+        using (TextReader textReader = new StreamReader(_workPath + "\\protocol.xml"))
+          fields = xmlSerializer.Deserialize(textReader) as ProtocolFields;
         ProtNumBox.Text = fields.Num;
         AmbTemp.Text = fields.AmbTemp;
         AtmPressTxt.Text = fields.AtmPress;
@@ -1220,7 +1223,6 @@ namespace Telrofen
         // A file without RepDate deserializes to DateTime.MinValue, which is below the
         // DateTimePicker minimum, so this assignment throws.
         RepDatePicker.Value = fields.RepDate;
-        textReader.Close();
       }
       else
       {

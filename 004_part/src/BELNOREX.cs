@@ -59,6 +59,7 @@ public class BELNOREX
             // Code page 28591 maps characters 0 to 255 one-to-one onto bytes, so the command char
             // arrays go out byte for byte, for example '\xAA' becomes 0xAA.
             PORT.Encoding = Encoding.GetEncoding(28591);
+            PORT.DataReceived -= DataReceivedHandler; // attached once, however often it connects
             PORT.DataReceived += DataReceivedHandler;
 
             try
@@ -143,9 +144,8 @@ public class BELNOREX
     public bool SetPressureUnit_Method(string unit) //2
     {
 
-        // This marks the unit change for sending on the next allowed GetPressure_Method call.
+        // A known unit marks the change for sending on the next allowed GetPressure_Method call.
         // Nothing is written to the port here.
-        stack[1] = 1;
         switch (unit)
         {
             case "мм вод.ст.":
@@ -192,13 +192,14 @@ public class BELNOREX
                 break;
             case "кгс/см2":
                 SetPress[7] = '\x0C';
-                SetPress[8] = '\x27';
+                SetPress[8] = '\x2F';
                 break;
             default:
                 return false;
           
         }
 
+        stack[1] = 1;
         return true;
     }
 
@@ -360,10 +361,9 @@ public class BELNOREX
 
     private void DataReceivedHandler(object sender, SerialDataReceivedEventArgs e)
     {
-        // The buffer is sized from BytesToRead before the port state is checked.
+        if (!PORT.IsOpen) return;
         byte[] curData = new byte[PORT.BytesToRead];
 
-        if (!PORT.IsOpen) return;
         try
         {
         PORT.Read(curData, 0, curData.Length);
@@ -415,8 +415,8 @@ public class BELNOREX
         }
 
 
-        // Resp holds the last complete frame, so it is checked again on every later event until a
-        // new frame replaces it.
+        // Resp holds the last complete frame; it is cleared once handled, so a later event that
+        // completes no frame does not apply it again.
         if (Resp != null)
         {
             if(Resp[0] == 0x10 && Resp[1] == 0x01 && Resp[2] == 0x00)//Установка
@@ -438,6 +438,7 @@ public class BELNOREX
                 _pressRealVal = BitConverter.ToSingle(temp_float, 0);
                 _pressRealUnit = Resp[7];
             }
+            Resp = null;
         }
     }
 }

@@ -28,6 +28,7 @@ public class TELROFEN10_DRIVER
                 PORT.BaudRate = boudrate;
                 PORT.PortName = PortName;
                 PORT.Encoding = System.Text.Encoding.GetEncoding(28591); // bytes 0-255 one-to-one, so '\xAA' goes out as 0xAA
+                PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler); // attached once, however often it connects
                 PORT.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
                 try
                 {
@@ -74,7 +75,8 @@ public class TELROFEN10_DRIVER
         /// <returns></returns>
         public bool Deinit_Method()
         {
-            while (Synchronisation_Method(string.Concat(Hello)) == false) { }
+            // With the port closed nothing can be sent, so it does not wait.
+            while (PORT.IsOpen && Synchronisation_Method(string.Concat(Hello)) == false) { }
 
             return true;
         }
@@ -136,7 +138,6 @@ public class TELROFEN10_DRIVER
         {
             // Only marks the change as pending and fills in the command. Nothing is sent until the
             // next GetPressure_Method or GetElectric_Method call.
-            stack[1] = 1;
             switch (unit)
             {
                 case "мм вод.ст.":
@@ -185,11 +186,11 @@ public class TELROFEN10_DRIVER
                     SetPress[7] = (char)0x0C;
                     SetPress[8] = (char)0x2F;
                     break;
-                // An unknown unit name still leaves the change marked pending, with the earlier
-                // bytes of SetPress.
+                // An unknown unit name marks no change, so nothing is sent for it.
                 default:
                     return false;
             }
+            stack[1] = 1;
             return true;
         }
         /// <summary>
@@ -393,10 +394,8 @@ public class TELROFEN10_DRIVER
         /// </summary>
         void DataReceivedHandler(object sender, SerialDataReceivedEventArgs e)
         {
-            // The count is taken before the IsOpen check, so it is read even if the port has just
-            // closed.
-            byte[] comdata = new byte[PORT.BytesToRead];
             if (PORT.IsOpen == false) return;
+            byte[] comdata = new byte[PORT.BytesToRead];
             try { PORT.Read(comdata, 0, comdata.Length); }
             catch { return; }
             int staddr = _respBuf.Length;
@@ -435,8 +434,8 @@ public class TELROFEN10_DRIVER
                     Array.Resize<byte>(ref _respBuf, 0);
                 }
             }
-            // Resp is not cleared after use, so the same frame is handled again on every later
-            // event until a new frame replaces it.
+            // Resp is cleared once handled, so a later event that completes no frame does not apply
+            // it again.
             if (Resp != null)
             {
                 // A reply starting 10 01 completes the handshake. It clears the pending handshake,
@@ -473,6 +472,7 @@ public class TELROFEN10_DRIVER
                     _pressRealUnit = Resp[7];
                     _sigRealUnit = Resp[12];
                 }
+                Resp = null;
             }
         }
         string pressure_string="0";
