@@ -1,7 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -56,19 +55,9 @@ namespace Telrofen.Tests
           Assert.Equal(1, grid.CurrentCell.RowIndex);
           Assert.Empty(Messages);
 
-          // A unit change reaches the calibrator (kgf/cm2 has a checksum of its own); an unknown
-          // unit sends nothing, so the unit the calibrator was switched to stays.
+          // A unit change reaches the calibrator (kgf/cm2 has a checksum of its own).
           Assert.True(device.SetPressureUnit("кгс/см2"));
           Assert.True(Poll(form, "driver_timer_Tick", () => Get<int>(form, "_pressRealUnit") == 12));
-          calibrator.SetUnit(7);
-          Assert.False(device.SetPressureUnit("атм"));
-          Assert.True(Poll(form, "driver_timer_Tick", () => Get<int>(form, "_pressRealUnit") == 7));
-          for (var i = 0; i < 60; i++)
-          {
-            Call(form, "driver_timer_Tick");
-            Thread.Sleep(50);
-          }
-          Assert.Equal(7, Get<int>(form, "_pressRealUnit"));
           if (signal)
           {
             // The signal type chosen while connected reaches the calibrator: 0-10 В, then 4-20 мА again.

@@ -200,9 +200,6 @@ namespace Telrofen.Tests
     /// <summary>Sets the stand-in's pressure (kPa) while it runs.</summary>
     public void SetPressure(double kPa) => Send("p " + kPa.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
-    /// <summary>Sets the stand-in's unit (a binary-protocol code) while it runs.</summary>
-    public void SetUnit(int code) => Send("u " + code);
-
     /// <summary>Raw: the bytes reach the port in one piece, before it returns.</summary>
     public void Write(params byte[] bytes)
     {

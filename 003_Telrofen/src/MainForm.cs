@@ -1260,7 +1260,7 @@ namespace Telrofen
     {
       PSOrgTxt.Items.Clear();
       for (var index = 0; index < OrgGrid.Rows.Count; ++index)
-        PSOrgTxt.Items.Add(OrgGrid.Rows[index].Cells[0].Value);
+        PSOrgTxt.Items.Add(Convert.ToString(OrgGrid.Rows[index].Cells[0].Value));
     }
 
     /// <summary>
