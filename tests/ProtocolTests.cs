@@ -102,6 +102,16 @@ namespace Telrofen.Tests
         Call(form, "OpenReportBtn_Click");
         // "Введите ..." for the field, then "Отчет еще не сформирован!" for the missing PDF.
         Assert.Equal(new[] { "Ошибка", "Ошибка" }, Messages);
+        // Nor does a table with a reading left empty, or a range of zero span written another way.
+        Type(form, "PSBrandTxt", "Завод");
+        Call(form, "MakeReportBtn_Click");
+        var grid = Grid(form, "MeasureGrid");
+        for (var r = 0; r < grid.Rows.Count; r++)
+          grid["DirVal", r].Value = grid["RevVal", r].Value = grid["NomVal", r].Value;
+        Type(form, "PSMaxRngBox", "0,0");
+        Call(form, "MakeReportBtn_Click");
+        Assert.Empty(Directory.GetFileSystemEntries(db));
+        Assert.Equal(new[] { "Ошибка", "Ошибка", "Ошибка", "Ошибка" }, Messages);
         form.Close();
       });
     }

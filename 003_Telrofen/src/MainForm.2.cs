@@ -668,7 +668,7 @@ namespace Telrofen
 			
 			_valid = true;
 			
-			if(MeasureGrid.Rows.Count == 0)
+			if(MeasureGrid.Rows.Count == 0 || ReadingsMissing())
 			{
 				MessageBox.Show("Нет измерений!","Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;

@@ -275,6 +275,15 @@ namespace Telrofen
       }
     }
 
+    /// <summary>A reading of the table, up or down, is still empty.</summary>
+    private bool ReadingsMissing()
+    {
+      foreach (DataGridViewRow row in MeasureGrid.Rows)
+        if (Convert.ToString(row.Cells["DirVal"].Value) == "" || Convert.ToString(row.Cells["RevVal"].Value) == "")
+          return true;
+      return false;
+    }
+
     private void MeasClearBtn_Click(object sender, EventArgs e)
     {
       MeasureGrid.Rows.Clear();
@@ -303,7 +312,8 @@ namespace Telrofen
       if (!CheckSPValues() || !CheckPSValues())
         return;
       CalcDiffBtn_Click(sender, e);
-      if (MeasureGrid.Rows.Count == 0)
+      // Where CalcDiffBtn_Click refused (no readings, or a range of zero span), nothing is written.
+      if (MeasureGrid.Rows.Count == 0 || ReadingsMissing() || ConvertToDouble(PSMaxRngBox.Text) == ConvertToDouble(PSMinRngBox.Text))
         return;
       _workPath = Path.Combine(DBPathTxt.Text, ProtNumBox.Text);
       Directory.CreateDirectory(_workPath);
