@@ -663,7 +663,7 @@ namespace Telrofen
 		
 		private void CalcDiffBtn_Click(object sender, EventArgs e)
 		{
-			double a, b, c, d, e1, vari;//nom, dir, dirdiff, rev, revdiff, vari;
+			double nom, dir, dir_diff, rev, rev_diff, vari;
 			double minval, maxval, prec_acc, real_maxval, real_outrange;
 			
 			_valid = true;
@@ -698,47 +698,47 @@ namespace Telrofen
 			{
 				if(signal)
 				{
-					b = Convert.ToDouble(MeasureGrid["RealDirVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture) - minval;
+					dir = Convert.ToDouble(MeasureGrid["RealDirVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture) - minval;
 					// In signal mode the nominal output is interpolated linearly from the measured
 					// pressure. For example, a 4-20 mA output on a 0-10 range at 2.5 gives 4 +
 					// 2.5*16/10 = 8 mA.
-					a = _outSignalType[PSSignalBox.SelectedIndex, 0] + b * real_outrange / real_maxval;
+					nom = _outSignalType[PSSignalBox.SelectedIndex, 0] + dir * real_outrange / real_maxval;
 				}
 				else
 				{
-					a = Convert.ToDouble(MeasureGrid["NomVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
+					nom = Convert.ToDouble(MeasureGrid["NomVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
 				}
 				
-				b = Convert.ToDouble(MeasureGrid["DirVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
-				// PrecentDiff is given the span of the quantity being compared: the output span in
+				dir = Convert.ToDouble(MeasureGrid["DirVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
+				// PercentDiff is given the span of the quantity being compared: the output span in
 				// signal mode, the pressure span otherwise.
-				c = Math.Round(PrecentDiff(a, b, (signal? real_outrange : real_maxval)) , 4);
-				if(Math.Abs(c) > prec_acc)
+				dir_diff = Math.Round(PercentDiff(nom, dir, (signal? real_outrange : real_maxval)) , 4);
+				if(Math.Abs(dir_diff) > prec_acc)
 				{
 					MeasureGrid["DirDiff", r].Style.BackColor = Color.LightCoral;
 					_valid = false;
 				}
 				else
 					MeasureGrid["DirDiff", r].Style.BackColor = Color.LightGreen;
-				MeasureGrid["DirDiff", r].Value = c;
+				MeasureGrid["DirDiff", r].Value = dir_diff;
 				if(signal)
 				{
-					b = Convert.ToDouble(MeasureGrid["RealRevVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture) - minval;
-					a = _outSignalType[PSSignalBox.SelectedIndex, 0] + b * real_outrange / real_maxval;
+					rev = Convert.ToDouble(MeasureGrid["RealRevVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture) - minval;
+					nom = _outSignalType[PSSignalBox.SelectedIndex, 0] + rev * real_outrange / real_maxval;
 				}
-				d = Convert.ToDouble(MeasureGrid["RevVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
-				e1 = Math.Round(PrecentDiff(a, d, (signal? real_outrange : real_maxval)) , 4);
-				if(Math.Abs(e1) > prec_acc)
+				rev = Convert.ToDouble(MeasureGrid["RevVal", r].Value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
+				rev_diff = Math.Round(PercentDiff(nom, rev, (signal? real_outrange : real_maxval)) , 4);
+				if(Math.Abs(rev_diff) > prec_acc)
 				{
 					MeasureGrid["RevDiff", r].Style.BackColor = Color.LightCoral;
 					_valid = false;
 				}
 				else
 					MeasureGrid["RevDiff", r].Style.BackColor = Color.LightGreen;
-				MeasureGrid["RevDiff", r].Value = e1;
+				MeasureGrid["RevDiff", r].Value = rev_diff;
 				// The variation is the reverse error minus the forward error, in the same units as
 				// the rounded differences.
-				vari = Math.Round(e1 - c , 3);
+				vari = Math.Round(rev_diff - dir_diff , 3);
 				MeasureGrid["Vari", r].Value = vari;
 			}
 			if(_valid == false)

@@ -878,12 +878,12 @@ namespace Telrofen
     }
 
     /// <summary>
-    /// Returns the deviation as a percentage of span r. With n = 10, m = 10.05 and r = 100, the
-    /// result is 0.05. An r of 0 gives infinity or NaN, not an exception.
+    /// Returns the deviation as a percentage of the span. With nominal = 10, measured = 10.05 and
+    /// span = 100, the result is 0.05. A span of 0 gives infinity or NaN, not an exception.
     /// </summary>
-    private static double PrecentDiff(double n, double m, double r)
+    private static double PercentDiff(double nominal, double measured, double span)
     {
-      return (m - n) / r * 100.0;
+      return (measured - nominal) / span * 100.0;
     }
 
     /// <summary>
