@@ -6,7 +6,7 @@ using System.Text;
 public class BELNOREX
 { 
     //Объявление переменной "скорость".
-        private int boudrate = 9600;
+        private int baudRate = 9600;
 
     //Объявление PortName
         private string PortName = "COM1";
@@ -23,7 +23,7 @@ public class BELNOREX
         private byte[] Resp;
         private string pressure_string = "0";
         private string pressure_unit_string = "";
-        private int[] stack = new int[10];
+        private int[] steps = new int[10];
         private string[] data = new string[10];
 
 
@@ -54,7 +54,7 @@ public class BELNOREX
         // Returns false when the port is already open, as well as when Open fails.
         if (!PORT.IsOpen)
         {
-            PORT.BaudRate = boudrate;
+            PORT.BaudRate = baudRate;
             PORT.PortName = PortName;
             // Code page 28591 maps characters 0 to 255 one-to-one onto bytes, so the command char
             // arrays go out byte for byte, for example '\xAA' becomes 0xAA.
@@ -91,10 +91,10 @@ public class BELNOREX
 
     public bool Init_Method()
     {
-        stack[0] = 1;
+        steps[0] = 1;
         // This only queues the handshake. The reply to it is awaited through GetPressure_Method.
         Synchronisation_Method(new string(Hello));
-        return true; ;
+        return true;
     }
 
 
@@ -199,7 +199,7 @@ public class BELNOREX
           
         }
 
-        stack[1] = 1;
+        steps[1] = 1;
         return true;
     }
 
@@ -213,19 +213,19 @@ public class BELNOREX
     public double GetPressure_Method()
     {
         if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
-        // The order of steps is: repeat the handshake until its reply clears stack[0], then send a
+        // The order of steps is: repeat the handshake until its reply clears steps[0], then send a
         // pending unit change once, then poll for readings. Each call sends at most one command
         // and returns the last parsed value.
-        if (stack[0] == 1)
+        if (steps[0] == 1)
         {
             Synchronisation_Method(new string(Hello));
         }
-        else if (stack[1] == 1)
+        else if (steps[1] == 1)
         {
             // The unit change stays pending until a write actually happens, because the write is
             // skipped while timeout is running.
             if (Synchronisation_Method(new string(SetPress)))
-                stack[1] = 0;
+                steps[1] = 0;
         }
         else
         {
@@ -318,7 +318,7 @@ public class BELNOREX
                 return false;
 
         }
-        stack[2] = 0;
+        steps[2] = 0;
         return true;
     }
 
@@ -421,7 +421,7 @@ public class BELNOREX
         {
             if(Resp[0] == 0x10 && Resp[1] == 0x01 && Resp[2] == 0x00)//Установка
             {
-                stack[0] = 0;
+                steps[0] = 0;
                 timeout = 0;
             }
             if (Resp[0] == 0x30 && Resp[1] == 0x06 && Resp[2] == 0x01)//Данные

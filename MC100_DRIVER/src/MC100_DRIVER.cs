@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 public class MC100_DRIVER
 {
-    private int boudrate = 9600;
+    private int baudRate = 9600;
     // действия меняющие название порта
     public void ChangePort_Method(String name)
     {
@@ -26,7 +26,7 @@ public class MC100_DRIVER
     {
         if (!PORT.IsOpen)//если порт закрыт, пробуем открыть
         {
-            PORT.BaudRate = boudrate;
+            PORT.BaudRate = baudRate;
             PORT.PortName = PortName;
             // The handler is taken off first, so repeated connect calls attach it only once.
             PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler);
@@ -83,50 +83,50 @@ public class MC100_DRIVER
         switch (unit)
         {
             case "мм вод.ст.":
-                // Each case queues the gauge code in data[1] and sets stack[1]; the UNITS command
+                // Each case queues the gauge code in data[1] and sets steps[1]; the UNITS command
                 // is sent later by GetPressure_Method, not here.
                 data[1] = "16";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "мм рт.ст.":
                 data[1] = "19";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "мбар":
                 data[1] = "15";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "бар":
                 data[1] = "14";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "psi":
                 data[1] = "1";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "Па":
                 data[1] = "23";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "МПа":
                 data[1] = "36";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "кПа":
                 data[1] = "22";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "дюйм рт.ст.":
                 data[1] = "2";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "дюйм вод.ст.":
                 data[1] = "4";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "кгс/см2":
                 data[1] = "26";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             default: return false;
         }
@@ -139,18 +139,18 @@ public class MC100_DRIVER
     public double GetPressure_Method()
     {
         if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
-        // Unit reads take priority over unit changes: while stack[0] is 1, each poll re-queries
+        // Unit reads take priority over unit changes: while steps[0] is 1, each poll re-queries
         // the unit instead of sending a pending UNITS change or asking for a reading, so the
         // returned value is the last stored pressure_string.
-        if (stack[0] == 1)
+        if (steps[0] == 1)
         {
             Synchronisation_Method("UNITS?\n");
         }
-        else if (stack[1] == 1)
+        else if (steps[1] == 1)
         {
             // The pending unit change is cleared only when the command was actually written; if
             // the send was blocked, it is retried on a later poll.
-            if (Synchronisation_Method("UNITS " + data[1] + "\n")) stack[1] = 0;
+            if (Synchronisation_Method("UNITS " + data[1] + "\n")) steps[1] = 0;
         }
         else Synchronisation_Method("A?\n");
         // Throws if the gauge text is not a number in invariant format; the value is whatever the
@@ -164,7 +164,7 @@ public class MC100_DRIVER
     {
         // Marks a unit re-query for the next GetPressure_Method call; the string returned now is
         // the one from the previous reply.
-        stack[0] = 1;
+        steps[0] = 1;
         switch (pressure_unit_string)
         {
             case "psi":
@@ -205,7 +205,7 @@ public class MC100_DRIVER
     public double GetElectric_Method() { return 0.0; }
     public string GetElectricUnit_Method() { return ""; }
 
-    int[] stack = new int[2];
+    int[] steps = new int[2];
 
     string[] data = new string[2];
 
@@ -236,7 +236,6 @@ public class MC100_DRIVER
     {
         if (!PORT.IsOpen) return;
         Byte[] buf = new Byte[PORT.BytesToRead];
-        int p = 1;
 
         try
         {
@@ -274,7 +273,7 @@ public class MC100_DRIVER
                         pressure_string = "";
                         // Starts at index 1 to skip the leading space and stops at '\r', so "
                         // 12.345\r\n" yields "12.345".
-                        for (int n = p; n < StringComData.Length; n++)
+                        for (int n = 1; n < StringComData.Length; n++)
                         {
                             if (StringComData[n] == '\r')
                             { break; }
@@ -285,7 +284,7 @@ public class MC100_DRIVER
                     else
                     {
                         pressure_unit_string = "";
-                        for (int n = p; n < StringComData.Length; n++)
+                        for (int n = 1; n < StringComData.Length; n++)
                         {
                             if (StringComData[n] == '\r')
                             { break; }
@@ -294,7 +293,7 @@ public class MC100_DRIVER
                         }
                         // A unit reply ends the unit query started by GetPressureUnit_Method,
                         // letting later polls send readings or unit changes again.
-                        stack[0] = 0;
+                        steps[0] = 0;
                     }
                 }
                 

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 public class MC110_DRIVER
 {
-    int boudrate = 57600;
+    int baudRate = 57600;
     String PortName = "COM1";
     SerialPort PORT = new SerialPort();
     
@@ -16,7 +16,7 @@ public class MC110_DRIVER
     {
         if (PORT.IsOpen == false)
         {
-            PORT.BaudRate = boudrate;
+            PORT.BaudRate = baudRate;
             PORT.PortName = PortName;
             PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler); // attached once, however often it connects
             PORT.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
@@ -77,52 +77,52 @@ public class MC110_DRIVER
     {
         ConvertUnit = unit;
         // Each known Russian unit name maps to a two-digit code sent later as "UNITS nn"; setting
-        // stack[1] queues that command for the next GetPressure_Method call.
+        // steps[1] queues that command for the next GetPressure_Method call.
         switch (unit)
         {
             case "мм вод.ст.":
                 data[1] = "01";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "мм рт.ст.":
                 data[1] = "02";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "мбар":
                 data[1] = "03";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "бар":
                 data[1] = "04";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "psi":
                 data[1] = "05";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "Па":
                 data[1] = "06";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "МПа":
                 data[1] = "07";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "кПа":
                 data[1] = "08";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "дюйм рт.ст.":
                 data[1] = "09";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "дюйм вод.ст.":
                 data[1] = "10";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             case "кгс/см2":
                 data[1] = "11";
-                stack[1] = 1;
+                steps[1] = 1;
                 break;
             default:
                 // An unknown unit clears ConvertUnit and queues nothing, so the device keeps its
@@ -142,16 +142,16 @@ public class MC110_DRIVER
         if (Type.GetType("Mono.Runtime") != null && PORT.IsOpen && PORT.BytesToRead > 0) DataReceivedHandler(PORT, null); // Mono never raises DataReceived
         // While an electric mode change is pending, pressure polling sends nothing, so
         // GetElectric_Method gets the next free send slot.
-        if (stack[0] == 1) //ждем команду
+        if (steps[0] == 1) //ждем команду
         {
 
         }
         else
-        if (stack[1] == 1) //ждем команду
+        if (steps[1] == 1) //ждем команду
         {
             // The pending flag is cleared only when the command was actually written; if the poll
             // interval has not elapsed it stays set and is retried on the next call.
-            if (Synchronisation_Method("UNITS " + data[1])) stack[1] = 0;
+            if (Synchronisation_Method("UNITS " + data[1])) steps[1] = 0;
         }
         else Synchronisation_Method("PRESSANDELECTRIC");
         // Returns the last parsed value from the receive handler, not a fresh reading; it throws
@@ -162,7 +162,7 @@ public class MC110_DRIVER
     public String GetPressureUnit_Method()
     {
         // Like the other getters, it polls only while no command waits for the send slot.
-        if (stack[0] == 0 && stack[1] == 0) Synchronisation_Method("PRESSANDELECTRIC");
+        if (steps[0] == 0 && steps[1] == 0) Synchronisation_Method("PRESSANDELECTRIC");
         string uni = "";
         // An unrecognised device unit returns an empty string.
         switch (pressure_unit_string)
@@ -224,7 +224,7 @@ public class MC110_DRIVER
             if (data[0] == "mA") data[0] = "I";
             if (data[0] == "V") data[0] = "U";
             
-            stack[0] = 1;
+            steps[0] = 1;
             return true;
         }
         else return false;
@@ -236,16 +236,16 @@ public class MC110_DRIVER
     [MethodImpl(MethodImplOptions.Synchronized)]
     public double GetElectric_Method()
     {
-        if (stack[0] == 1) //ждем команду
+        if (steps[0] == 1) //ждем команду
         {
             // Sends "FUN I", "FUN U" or "FUN SW"; the flag stays set until a write actually
             // happens.
-            if (Synchronisation_Method("FUN " + data[0])) stack[0] = 0;
+            if (Synchronisation_Method("FUN " + data[0])) steps[0] = 0;
         }
         else
         {
           // A pending unit change skips polling here so that GetPressure_Method can send it.
-          if (stack[1] == 1
+          if (steps[1] == 1
                 ) //ждем команду
             {
             }
@@ -343,7 +343,7 @@ public class MC110_DRIVER
             };
     }
 
-    int[] stack = { 0, 0 };
+    int[] steps = { 0, 0 };
     string[] data = new string[2];
     String ConvertUnit = "";
 }

@@ -4,7 +4,7 @@ using System.IO.Ports;
 
 public class TELROFEN10_DRIVER
     {
-        int boudrate = 9600;
+        int baudRate = 9600;
         string PortName = "COM1";
         SerialPort PORT = new SerialPort();
 
@@ -25,7 +25,7 @@ public class TELROFEN10_DRIVER
             // false if the port is already open or Open throws.
             if (PORT.IsOpen==false)
             {
-                PORT.BaudRate = boudrate;
+                PORT.BaudRate = baudRate;
                 PORT.PortName = PortName;
                 PORT.Encoding = System.Text.Encoding.GetEncoding(28591); // bytes 0-255 one-to-one, so '\xAA' goes out as 0xAA
                 PORT.DataReceived -= new SerialDataReceivedEventHandler(DataReceivedHandler); // attached once, however often it connects
@@ -63,7 +63,7 @@ public class TELROFEN10_DRIVER
         {
             // Marks the handshake as pending, so Get calls keep resending Hello until a 10 01
             // reply arrives.
-            stack[0] = 1;
+            steps[0] = 1;
             Synchronisation_Method(string.Concat(Hello));
 
             return true;
@@ -190,7 +190,7 @@ public class TELROFEN10_DRIVER
                 default:
                     return false;
             }
-            stack[1] = 1;
+            steps[1] = 1;
             return true;
         }
         /// <summary>
@@ -211,18 +211,18 @@ public class TELROFEN10_DRIVER
             // Each call does at most one protocol step, in this order: handshake, then unit
             // change, then measurement request. It returns the last decoded value, which may come
             // from an earlier reply.
-            if (stack[0] == 1)
+            if (steps[0] == 1)
             {
                 Synchronisation_Method(string.Concat(Hello));
             }
-            else if (stack[1] == 1)
+            else if (steps[1] == 1)
             {
                 // After a unit change is sent, the measurement is requested again so the new unit
                 // is reported.
-                if (Synchronisation_Method(string.Concat(SetPress))) { stack[1] = 0; stack[2] = 0; }
+                if (Synchronisation_Method(string.Concat(SetPress))) { steps[1] = 0; steps[2] = 0; }
             }
-            else if (stack[2] == 0)
-            { if (Synchronisation_Method(string.Concat(GetPress))) { stack[2] = 1; } }
+            else if (steps[2] == 0)
+            { if (Synchronisation_Method(string.Concat(GetPress))) { steps[2] = 1; } }
 
             return _pressRealVal;
         }
@@ -308,7 +308,7 @@ public class TELROFEN10_DRIVER
                     return false;
             }
             // Forces the next Get call to send the request with the new mode.
-            stack[2] = 0;
+            steps[2] = 0;
             return true;
         }
         /// <summary>
@@ -327,16 +327,16 @@ public class TELROFEN10_DRIVER
         {
             // Shares the same step order and flags as GetPressure_Method, so calling either one
             // moves the exchange forward.
-            if (stack[0] == 1)
+            if (steps[0] == 1)
             {
                 Synchronisation_Method(string.Concat(Hello));
             }
-            else if (stack[1] == 1)
+            else if (steps[1] == 1)
             {
-                if (Synchronisation_Method(string.Concat(SetPress))) { stack[1] = 0; stack[2] = 0; }
+                if (Synchronisation_Method(string.Concat(SetPress))) { steps[1] = 0; steps[2] = 0; }
             }
-            else if (stack[2] == 0)
-            { if (Synchronisation_Method(string.Concat(GetPress))) { stack[2] = 1; } }
+            else if (steps[2] == 0)
+            { if (Synchronisation_Method(string.Concat(GetPress))) { steps[2] = 1; } }
            
             return _sigRealVal;
         }
@@ -442,9 +442,9 @@ public class TELROFEN10_DRIVER
                 // allows the next command at once and asks for a new poll.
                 if (Resp[0] == 0x10 && Resp[1] == 0x01)
                 {
-                    stack[0] = 0;
+                    steps[0] = 0;
                     timeout = 0;
-                    stack[2] = 0;
+                    steps[2] = 0;
                 }
                 if (Resp[0] == 0x20 && Resp[1] == 0x06)
                 {
@@ -485,7 +485,7 @@ public class TELROFEN10_DRIVER
         /// Step flags. [0] == 1 means the handshake is pending. [1] == 1 means a unit change is
         /// waiting to be sent. [2] == 0 means a measurement request is still needed.
         /// </summary>
-        int[] stack = new int[10];
+        int[] steps = new int[10];
 
         string[] data=new string[10];
 
