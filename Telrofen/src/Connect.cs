@@ -54,35 +54,35 @@ namespace Telrofen
 
                 // If no type carries the file name this is null, and the first GetMethod below
                 // throws, which the inner catch reports as a damaged driver.
-                Type exampleType = assembly.GetType(FileName);
+                Type driverType = assembly.GetType(FileName);
 
                 try
                 {
                     // GetMethod returns null rather than throwing when a name is absent, so a
                     // driver lacking any of these methods still counts as opened; the null
                     // surfaces only when that wrapper is later called.
-                    ChangePort_Method = exampleType.GetMethod("ChangePort_Method");
-                    ConnectDevice_Method = exampleType.GetMethod("ConnectDevice_Method");
-                    DisconnectDevice_Method = exampleType.GetMethod("DisconnectDevice_Method");
-                    Init_Method = exampleType.GetMethod("Init_Method");
-                    Deinit_Method = exampleType.GetMethod("Deinit_Method");
-                    Measure_Method = exampleType.GetMethod("Measure_Method");
-                    GetGeneratorElectricChannel_Method = exampleType.GetMethod("GetGeneratorElectricChannel_Method");
-                    GetGeneratorPressureChannel_Method = exampleType.GetMethod("GetGeneratorPressureChannel_Method");
-                    GetMeasureElectricChannels_Method = exampleType.GetMethod("GetMeasureElectricChannels_Method");
-                    GetMeasurePressureChannels_Method = exampleType.GetMethod("GetMeasurePressureChannels_Method");
-                    SetPressureChannel_Method = exampleType.GetMethod("SetPressureChannel_Method");
-                    SetPressure_Method = exampleType.GetMethod("SetPressure_Method");
-                    SetPressureUnit_Method = exampleType.GetMethod("SetPressureUnit_Method");
-                    GetPressureChannel_Method = exampleType.GetMethod("GetPressureChannel_Method");
-                    GetPressure_Method = exampleType.GetMethod("GetPressure_Method");
-                    GetPressureUnit_Method = exampleType.GetMethod("GetPressureUnit_Method");
-                    SetElectricChannel_Method = exampleType.GetMethod("SetElectricChannel_Method");
-                    SetElectric_Method = exampleType.GetMethod("SetElectric_Method");
-                    SetElectricUnit_Method = exampleType.GetMethod("SetElectricUnit_Method");
-                    GetElectricChannel_Method = exampleType.GetMethod("GetElectricChannel_Method");
-                    GetElectric_Method = exampleType.GetMethod("GetElectric_Method");
-                    GetElectricUnit_Method = exampleType.GetMethod("GetElectricUnit_Method");
+                    ChangePort_Method = driverType.GetMethod("ChangePort_Method");
+                    ConnectDevice_Method = driverType.GetMethod("ConnectDevice_Method");
+                    DisconnectDevice_Method = driverType.GetMethod("DisconnectDevice_Method");
+                    Init_Method = driverType.GetMethod("Init_Method");
+                    Deinit_Method = driverType.GetMethod("Deinit_Method");
+                    Measure_Method = driverType.GetMethod("Measure_Method");
+                    GetGeneratorElectricChannel_Method = driverType.GetMethod("GetGeneratorElectricChannel_Method");
+                    GetGeneratorPressureChannel_Method = driverType.GetMethod("GetGeneratorPressureChannel_Method");
+                    GetMeasureElectricChannels_Method = driverType.GetMethod("GetMeasureElectricChannels_Method");
+                    GetMeasurePressureChannels_Method = driverType.GetMethod("GetMeasurePressureChannels_Method");
+                    SetPressureChannel_Method = driverType.GetMethod("SetPressureChannel_Method");
+                    SetPressure_Method = driverType.GetMethod("SetPressure_Method");
+                    SetPressureUnit_Method = driverType.GetMethod("SetPressureUnit_Method");
+                    GetPressureChannel_Method = driverType.GetMethod("GetPressureChannel_Method");
+                    GetPressure_Method = driverType.GetMethod("GetPressure_Method");
+                    GetPressureUnit_Method = driverType.GetMethod("GetPressureUnit_Method");
+                    SetElectricChannel_Method = driverType.GetMethod("SetElectricChannel_Method");
+                    SetElectric_Method = driverType.GetMethod("SetElectric_Method");
+                    SetElectricUnit_Method = driverType.GetMethod("SetElectricUnit_Method");
+                    GetElectricChannel_Method = driverType.GetMethod("GetElectricChannel_Method");
+                    GetElectric_Method = driverType.GetMethod("GetElectric_Method");
+                    GetElectricUnit_Method = driverType.GetMethod("GetElectricUnit_Method");
 
                     // DLLOpened is only ever set here, after all lookups have run, and nothing in
                     // this class clears it again.
@@ -105,15 +105,15 @@ namespace Telrofen
 
         public bool ConnectToDevice(string PortName)
         {
-            object[] temp = new object[1];
-            temp[0] = PortName;
+            object[] args = new object[1];
+            args[0] = PortName;
             
             if(DLLOpened)
             {
                 try
                 {
                     // An exception from the driver while changing the port yields false too.
-                    ChangePort_Method.Invoke(ObjectDevice, temp);
+                    ChangePort_Method.Invoke(ObjectDevice, args);
                     // The cast assumes the driver returns bool; any other return type, like any
                     // driver exception, ends up in the catch as false.
                     if ((bool)ConnectDevice_Method.Invoke(ObjectDevice, null))
@@ -319,17 +319,17 @@ namespace Telrofen
 
         public bool SetPressureChannel(int channel)
         {
-            object[] temp = new object[1];
+            object[] args = new object[1];
             // The int is boxed into the argument array; the driver parameter must be int as well,
             // or Invoke throws ArgumentException and the method returns false.
-            temp[0] = channel;
+            args[0] = channel;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetPressureChannel_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetPressureChannel_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
@@ -344,17 +344,17 @@ namespace Telrofen
 
         public bool SetPressure(double pressure)
         {
-            object[] temp = new object[1];
+            object[] args = new object[1];
             // A driver parameter declared as float or decimal would reject this boxed double,
             // giving false without any device call.
-            temp[0] = pressure;
+            args[0] = pressure;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetPressure_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetPressure_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
@@ -369,15 +369,15 @@ namespace Telrofen
 
         public bool SetPressureUnit(string unit)
         {
-            object[] temp = new object[1];
-            temp[0] = unit;
+            object[] args = new object[1];
+            args[0] = unit;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetPressureUnit_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetPressureUnit_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
@@ -392,15 +392,15 @@ namespace Telrofen
 
         public bool SetElectricChannel(int channel)
         {
-            object[] temp = new object[1];
-            temp[0] = channel;
+            object[] args = new object[1];
+            args[0] = channel;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetElectricChannel_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetElectricChannel_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
@@ -416,17 +416,17 @@ namespace Telrofen
         /// <summary>
         /// The parameter is named pressure but is passed to the driver as the electrical set value.
         /// </summary>
-        public bool SetElectric(double pressure)
+        public bool SetElectric(double value)
         {
-            object[] temp = new object[1];
-            temp[0] = pressure;
+            object[] args = new object[1];
+            args[0] = value;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetElectric_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetElectric_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
@@ -441,15 +441,15 @@ namespace Telrofen
 
         public bool SetElectricUnit(string unit)
         {
-            object[] temp = new object[1];
-            temp[0] = unit;
+            object[] args = new object[1];
+            args[0] = unit;
             bool res;
 
             if (DLLOpened)
             {
                 try
                 {
-                    res = (bool)SetElectricUnit_Method.Invoke(ObjectDevice, temp);
+                    res = (bool)SetElectricUnit_Method.Invoke(ObjectDevice, args);
                 }
                 catch
                 {
