@@ -21,10 +21,7 @@ public class BELNOREX
 
         private byte[] _respBuf = new byte[0];
         private byte[] Resp;
-        private string pressure_string = "0";
-        private string pressure_unit_string = "";
         private int[] steps = new int[10];
-        private string[] data = new string[10];
 
 
         //Принятые данные о текущем значении давления

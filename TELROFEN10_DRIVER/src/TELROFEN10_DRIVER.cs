@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.IO.Ports;
 
 public class TELROFEN10_DRIVER
@@ -475,8 +474,6 @@ public class TELROFEN10_DRIVER
                 Resp = null;
             }
         }
-        string pressure_string="0";
-        string pressure_unit_string="";
         char[] Hello = { (char)(0x55), (char)(0x55), (char)(0x01), (char)(0x03), (char)(0x10), (char)(0x01), (char)(0x00), (char)(0x13), (char)(0xAA), (char)(0xAA) };
         char[] GetPress = { (char)(0x55), (char)(0x55), (char)(0x01), (char)(0x03), (char)(0x30), (char)(0x17), (char)(0x01), (char)(0x24), (char)(0xAA), (char)(0xAA) };
         char[] SetPress = { (char)(0x55), (char)(0x55), (char)(0x01), (char)(0x04), (char)(0x20), (char)(0x06), (char)(0x00), (char)(0x00), (char)(0x00), (char)(0xAA), (char)(0xAA) };
@@ -486,8 +483,6 @@ public class TELROFEN10_DRIVER
         /// waiting to be sent. [2] == 0 means a measurement request is still needed.
         /// </summary>
         int[] steps = new int[10];
-
-        string[] data=new string[10];
 
         float _pressRealVal = 0;
         int _pressRealUnit = 0;

@@ -1,16 +1,7 @@
-#pragma warning disable 0038
-#pragma warning disable 0219
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-
-using System.IO.Ports;
-using System.Data.OleDb;
-
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 namespace Telrofen
 {

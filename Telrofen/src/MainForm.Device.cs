@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
@@ -271,7 +270,7 @@ namespace Telrofen
                 // The DLL is loaded, then connected on the chosen port, then initialised, and only
                 // then does the timer start polling it.
                 _port.Close(); // the driver opens the same port
-                EtalonDevice.OpenDLL(Application.StartupPath.ToString() + @"\Drivers\" + filename);
+                EtalonDevice.OpenDLL(Application.StartupPath + @"\Drivers\" + filename);
                 EtalonDevice.ConnectToDevice(PortList.Text);
                 EtalonDevice.InitDevice();
                 SetDriverElectricUnit();

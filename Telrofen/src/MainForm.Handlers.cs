@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -1,15 +1,10 @@
 using System;
-using System.Data;
 using System.Drawing;
 using System.IO;
-using System.IO.Ports;
 using System.Windows.Forms;
 using System.Threading;
 using System.Globalization;
 using System.Text;
-using System.IO.Compression;
-using System.Timers;
-using System.Linq;
 
 namespace Telrofen
 {
@@ -392,7 +387,7 @@ namespace Telrofen
 				else if(resp[0] == 48 && resp[1] == 24)
 				{
 					byte num = resp[4];
-					int count = Convert.ToInt32(resp[9]);
+					int count = resp[9];
 					byte[] serial = new byte[3];
 					byte[] range = new byte[4];
 					byte[] time = new byte[3];

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -706,7 +705,6 @@ namespace Telrofen
     private LoadForm _loadDataForm;
     private byte EventNum;
     private int kadr;
-    private string alltext = "";
 
     private IContainer components;
     private TabControl tabControl1;
@@ -967,7 +965,7 @@ namespace Telrofen
       for (var index = 0; index < SPBaseGrid.ColumnCount; ++index)
         dataTable.Columns.Add(SPBaseGrid.Columns[index].Name, typeof (string));
       var count = SPBaseGrid.Columns.Count;
-      foreach (DataGridViewRow row in (IEnumerable) SPBaseGrid.Rows)
+      foreach (DataGridViewRow row in SPBaseGrid.Rows)
       {
         var dataRow = dataTable.NewRow();
         for (var index = 0; index <= count - 1; ++index)
@@ -1009,7 +1007,7 @@ namespace Telrofen
       for (var index = 0; index < UserBaseGrid.ColumnCount; ++index)
         dataTable.Columns.Add(UserBaseGrid.Columns[index].Name, typeof (string));
       var count = UserBaseGrid.Columns.Count;
-      foreach (DataGridViewRow row in (IEnumerable) UserBaseGrid.Rows)
+      foreach (DataGridViewRow row in UserBaseGrid.Rows)
       {
         var dataRow = dataTable.NewRow();
         for (var index = 0; index <= count - 1; ++index)
@@ -1048,7 +1046,7 @@ namespace Telrofen
       for (var index = 0; index < OrgGrid.ColumnCount; ++index)
         dataTable.Columns.Add(OrgGrid.Columns[index].Name, typeof (string));
       var count = OrgGrid.Columns.Count;
-      foreach (DataGridViewRow row in (IEnumerable) OrgGrid.Rows)
+      foreach (DataGridViewRow row in OrgGrid.Rows)
       {
         var dataRow = dataTable.NewRow();
         for (var index = 0; index <= count - 1; ++index)
@@ -1087,7 +1085,7 @@ namespace Telrofen
       for (var index = 0; index < MeasureGrid.ColumnCount; ++index)
         dataTable.Columns.Add(MeasureGrid.Columns[index].Name, typeof (string));
       var count = MeasureGrid.Columns.Count;
-      foreach (DataGridViewRow row in (IEnumerable) MeasureGrid.Rows)
+      foreach (DataGridViewRow row in MeasureGrid.Rows)
       {
         var dataRow = dataTable.NewRow();
         for (var index = 0; index <= count - 1; ++index)
@@ -1358,7 +1356,7 @@ namespace Telrofen
       {
         // After sorting, the last element is the maximum.
         intList.Sort();
-        ProtNumBox.Text = (Convert.ToInt32(intList[intList.Count - 1]) + 1).ToString();
+        ProtNumBox.Text = (intList[intList.Count - 1] + 1).ToString();
       }
       else
         ProtNumBox.Text = "1";
