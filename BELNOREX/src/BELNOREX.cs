@@ -369,9 +369,9 @@ public class BELNOREX
         {
             return;
         }
-        int p = _respBuf.Length;
+        int offset = _respBuf.Length;
         Array.Resize<byte>(ref _respBuf, _respBuf.Length + curData.Length);
-        Array.Copy(curData, 0, _respBuf, p, curData.Length);
+        Array.Copy(curData, 0, _respBuf, offset, curData.Length);
 
         
         if(_respBuf.Length > 2)

@@ -293,16 +293,16 @@ public class MC110_DRIVER
     {
         if (!PORT.IsOpen) return;
         // Bytes arriving after the buffer is sized stay in the port for the next event.
-        byte[] _buf = new byte[PORT.BytesToRead];
-        int Pos = 5;
+        byte[] buf = new byte[PORT.BytesToRead];
+        int pos = 5;
         try
         {
-            PORT.Read(_buf, 0, _buf.Length);
+            PORT.Read(buf, 0, buf.Length);
         }
         catch { return; }
         int index = _respBuf.Length;
-        Array.Resize(ref _respBuf, _respBuf.Length+_buf.Length);
-        System.Array.Copy(_buf, 0, _respBuf, index, _buf.Length);
+        Array.Resize(ref _respBuf, _respBuf.Length+buf.Length);
+        System.Array.Copy(buf, 0, _respBuf, index, buf.Length);
 
         // Everything up to the first newline becomes one line and the whole accumulated buffer is
         // discarded, including any bytes after that newline.
@@ -320,19 +320,19 @@ public class MC110_DRIVER
                     // Fields start after the "data " prefix at index 5 and are split on single
                     // spaces: pressure, pressure unit, electric value, then electric unit up to
                     // the carriage return.
-                    for (int j = Pos; j < StringComData.Length; j++)
+                    for (int j = pos; j < StringComData.Length; j++)
                     {
-                        if (StringComData[j] != ' ') pressure_string = pressure_string + StringComData[j]; else {Pos = j + 1; break; }
+                        if (StringComData[j] != ' ') pressure_string = pressure_string + StringComData[j]; else {pos = j + 1; break; }
                     }
-                    for (int j = Pos; j < StringComData.Length; j++)
+                    for (int j = pos; j < StringComData.Length; j++)
                     {
-                        if (StringComData[j] != ' ') pressure_unit_string = pressure_unit_string + StringComData[j]; else { Pos = j + 1; break; }
+                        if (StringComData[j] != ' ') pressure_unit_string = pressure_unit_string + StringComData[j]; else { pos = j + 1; break; }
                     }
-                    for (int j = Pos; j < StringComData.Length; j++)
+                    for (int j = pos; j < StringComData.Length; j++)
                     {
-                        if (StringComData[j] != ' ') electric_string = electric_string + StringComData[j]; else { Pos = j + 1; break; }
+                        if (StringComData[j] != ' ') electric_string = electric_string + StringComData[j]; else { pos = j + 1; break; }
                     }
-                    for (int j = Pos; j < StringComData.Length; j++)
+                    for (int j = pos; j < StringComData.Length; j++)
                     {
                         if (StringComData[j] != '\r') electric_unit_string = electric_unit_string + StringComData[j]; else { break; }
                     }

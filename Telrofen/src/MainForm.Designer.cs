@@ -1600,7 +1600,7 @@ namespace Telrofen
             this.EquipCnclBtn.TabIndex = 4;
             this.EquipCnclBtn.Text = "Отменить";
             this.EquipCnclBtn.UseVisualStyleBackColor = false;
-            this.EquipCnclBtn.Click += new System.EventHandler(this.CancleSPBtn_Click);
+            this.EquipCnclBtn.Click += new System.EventHandler(this.EquipCnclBtn_Click);
             // 
             // EquipSaveBtn
             // 
@@ -1611,7 +1611,7 @@ namespace Telrofen
             this.EquipSaveBtn.TabIndex = 3;
             this.EquipSaveBtn.Text = "Сохранить";
             this.EquipSaveBtn.UseVisualStyleBackColor = false;
-            this.EquipSaveBtn.Click += new System.EventHandler(this.SaveEquipBtn_Click);
+            this.EquipSaveBtn.Click += new System.EventHandler(this.EquipSaveBtn_Click);
             // 
             // EquipDelBtn
             // 
@@ -1622,7 +1622,7 @@ namespace Telrofen
             this.EquipDelBtn.TabIndex = 2;
             this.EquipDelBtn.Text = "Удалить";
             this.EquipDelBtn.UseVisualStyleBackColor = false;
-            this.EquipDelBtn.Click += new System.EventHandler(this.DelSPBaseItemBtn_Click);
+            this.EquipDelBtn.Click += new System.EventHandler(this.EquipDelBtn_Click);
             // 
             // SPBaseGrid
             // 

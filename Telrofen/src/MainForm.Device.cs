@@ -598,8 +598,8 @@ namespace Telrofen
         {
             // The value comes from the static PressureInputDialog.Pressure. It is rounded to 3
             // decimals and stored as text in every selected cell.
-            PressureInputDialog mttGpm = new PressureInputDialog();
-            if (mttGpm.ShowDialog() == DialogResult.OK)
+            PressureInputDialog dialog = new PressureInputDialog();
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 foreach (DataGridViewCell c in MeasureGrid.SelectedCells)
                     c.Value = Math.Round(PressureInputDialog.Pressure, 3).ToString();

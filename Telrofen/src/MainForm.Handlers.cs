@@ -191,18 +191,18 @@ namespace Telrofen
       SPRegNumBox.Text = Convert.ToString(row.Cells["RegNum"].Value);
     }
 
-    private void DelSPBaseItemBtn_Click(object sender, EventArgs e)
+    private void EquipDelBtn_Click(object sender, EventArgs e)
     {
       DeleteSelectedRows(SPBaseGrid);
     }
 
-    private void SaveEquipBtn_Click(object sender, EventArgs e)
+    private void EquipSaveBtn_Click(object sender, EventArgs e)
     {
       SaveEquipXML();
       UpdateSPSerNumList();
     }
 
-    private void CancleSPBtn_Click(object sender, EventArgs e)
+    private void EquipCnclBtn_Click(object sender, EventArgs e)
     {
       OpenEquipXML();
     }
