@@ -11,8 +11,7 @@ namespace Telrofen
         /// <summary>
         /// Runs on the serial port's event thread. Bytes build up in _respBuf across events until
         /// the end of the buffer matches one of the frame endings below. The frame is then split
-        /// into records in _respList, the buffer is emptied, and EventNum tells the consumer which
-        /// kind of reply was parsed.
+        /// into records in _respList and the buffer is emptied.
         /// </summary>
         private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -73,7 +72,6 @@ namespace Telrofen
 
                 }
                 Array.Resize(ref _respBuf, 0);
-                EventNum = 1;
                 return;
             }
 
@@ -99,7 +97,6 @@ namespace Telrofen
                     }
                 }
                 Array.Resize(ref _respBuf, 0);
-                EventNum = 2;
                 return;
             }
             // для 100 и 110 при получении настроек
@@ -123,7 +120,6 @@ namespace Telrofen
                     }
                 }
                 Array.Resize(ref _respBuf, 0);
-                EventNum = 2;
                 return;
             }
             // для 100 и 110 при получении текущей величины
@@ -147,7 +143,6 @@ namespace Telrofen
                     }
                 }
                 Array.Resize(ref _respBuf, 0);
-                EventNum = 3;
                 return;
             }
             // если в ответе присутствует пробел, а также концовка 0A или 0D, то это обработка модели 80 при получении текущей величины
@@ -157,7 +152,6 @@ namespace Telrofen
                 // matters. "mbar" must be tested before "bar", and "kPa" and "MPa" before "Pa", or
                 // the shorter text would match inside the longer one. Only the first match is
                 // taken, and _sigRealUnit is set only when no pressure unit text was found.
-                EventNum = 4;
 
                 // получение текущих единиц измерения mc80
                 if (SearchPattern(_respBuf, Encoding.ASCII.GetBytes("psi")) != -1)

@@ -703,7 +703,6 @@ namespace Telrofen
     private int _recToLoadCnt;
     private int _identificate_cntr;
     private LoadForm _loadDataForm;
-    private byte EventNum;
     private int kadr;
 
     private IContainer components;
