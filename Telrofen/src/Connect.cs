@@ -414,7 +414,7 @@ namespace Telrofen
         }
 
         /// <summary>
-        /// The parameter is named pressure but is passed to the driver as the electrical set value.
+        /// The value is passed to the driver as the electrical set value.
         /// </summary>
         public bool SetElectric(double value)
         {
